@@ -77,15 +77,15 @@ namespace Sto_Order_Buy
             {
                 this.resultList = new object[2] { -1, false };
             }
-            FormPlugin.DBRes.Fill(DS, "ONLY SELECT active_warehouse_state_code AS stat, active_warehouse_bool_field1 AS kind1, active_warehouse_bool_field2 AS kind2 FROM orion_warehouse WHERE active_warehouse_id = " + FormPlugin.DefaultSettings.active_warehouse_id.ToString(), "WarehouseState");
+            FormPlugin.DBRes.Fill(DS, "SELECT active_warehouse_state_code AS stat, active_warehouse_bool_field1 AS kind1, active_warehouse_bool_field2 AS kind2 FROM orion_warehouse WHERE active_warehouse_id = " + FormPlugin.DefaultSettings.active_warehouse_id.ToString(), "WarehouseState");
             warehouse_state = DS.Tables["WarehouseState"].Rows[0]["stat"].ToString().Trim();
-            warehouse_kind = DS.Tables["WarehouseState"].Rows[0][ResourceStrings.co(929553099)].ToString().Trim();
+            warehouse_kind = DS.Tables["WarehouseState"].Rows[0]["kind1"].ToString().Trim();
 
             pnlCateg.Visible = false;
             splitter1.Visible = false;
 
             luePartner.ValueColumnType = typeof(int);
-            lueProd.DropDown_Columns = "pack_barcode,image_cnt,price";
+            lueProd.DropDown_Columns = "pack_barcode|100;branch_name|250;image_cnt|50;price|80|#,0.00";
             lueProd.AdditionalFilterColumns = "total_query";
             lueProd.btBrowse.Image = ((Image)(PluginInterface._static.rm.GetObject("image_browse_new")));
             lueProd.btBrowse.ToolTip = ResourceStrings.co(929531469);
@@ -177,7 +177,7 @@ namespace Sto_Order_Buy
             }
             if (orion_zahialga_state == "AMAR")
             {
-                MessageBox.Show(this, "'¿¿ÑÀºÃ≈Ã¬» √Õ…" + Environment.NewLine + "—Ë—“≈Ã— ›” ◊»« Õ —¿“¡¿« Õ“ »—œ‹ —’Ã»—  —Œƒƒ▒ ƒÂÕ¬ ‘”Õ  »”” ¡‹….");
+                MessageBox.Show(this, "This purchase order module is not available" + Environment.NewLine + "for an AMAR (amargalant) warehouse.");
                 this.DialogResult = DialogResult.Cancel;
                 return;
             }
@@ -901,7 +901,7 @@ namespace Sto_Order_Buy
 
             if (orderContext.is_money_updated == true && orderContext.amt_hurgelt_end_current >= 0)
             {
-                l_order_cost.Text = string.Format("Order cost: {0:#,#}", orderContext.amt_hurgelt_end_current) + "‚ÆÆ";
+                l_order_cost.Text = string.Format("Order cost: {0:#,#}", orderContext.amt_hurgelt_end_current) + "₮";
                 if (orderContext.amt_hurgelt_end_current >= 0)
                 {
                     l_order_cost.ForeColor = Color.Yellow;
@@ -979,7 +979,7 @@ namespace Sto_Order_Buy
             }
             if (FormPlugin.fLoadingForm == null)
             {
-                l_order_cost.Text = string.Format("Order cost: {0:#,#}", amt) + "‚ÆÆ";
+                l_order_cost.Text = string.Format("Order cost: {0:#,#}", amt) + "₮";
                 if (amt >= 0)
                 {
                     l_order_cost.ForeColor = Color.Yellow;

@@ -165,6 +165,7 @@ namespace Sto_Order_Buy
 
         private void _reclamWorker_DoWork(object sender, System.ComponentModel.DoWorkEventArgs e)
         {
+            _error_msg = string.Empty;
             int row_id = Convert.ToInt32(e.Argument);
 
             if (_ds.Tables[_dt_name].Rows.Count <= row_id)

@@ -498,7 +498,7 @@ namespace Sto_Order_Buy
 
             }
 			PluginInterface.FormPlugin.ShowLoading(
-				new PluginInterface.FLoadingForm.TheProcess(FConfirmCustomerOrders_btnOrderConfirm), ResourceStrings.co(929551616));
+				FConfirmCustomerOrders_btnOrderConfirm, ResourceStrings.co(929551616));
 
             if(this.current_state_code!=ResourceStrings.co(929546738))
             {

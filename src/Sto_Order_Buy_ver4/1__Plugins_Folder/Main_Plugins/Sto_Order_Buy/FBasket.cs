@@ -79,6 +79,7 @@ namespace Sto_Order_Buy
                          return;
                      }
                  }
+                 LoadBasket(ref errMsg, ref errLog);
              };
 
              PluginInterface.FLoadingForm.TheActionIfSucceed A_Succcess = delegate ()
@@ -369,7 +370,7 @@ namespace Sto_Order_Buy
                         searchedDate = Convert.ToDateTime(dr["searched_date"]);
                     }
 
-                    if ((DateTime.Now - searchedDate).Minutes > 10)
+                    if ((DateTime.Now - searchedDate).TotalMinutes > 10)
                     {
                         drs.Add(dr);
                     }
@@ -377,7 +378,7 @@ namespace Sto_Order_Buy
             }
             if (drs.Count > 0)
             {
-                bool has_error = false;
+                has_error = false;
                 PluginInterface.FormPlugin.ShowLoading(p1, "Уучлаарай манай сагсанд үлдэгдэл шалгаж байгаа тул хэсэг хугацаа зарцуулагдлаа.");
                 if (has_error) return;
             }

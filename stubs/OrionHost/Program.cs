@@ -14,19 +14,27 @@ namespace OrionHost
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Configure(args.Length > 0 ? args[0] : null);
+            Sto_Order_Buy.PMain main;
             try
             {
-                FormPlugin.DBRes.conn.Open();
+                main = Start(args.Length > 0 ? args[0] : null);
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
                 return;
             }
+            Application.Run(main);
+        }
+
+        // as the host does after login: settings, connections, then the plug-in's main form with its Conn open
+        public static Sto_Order_Buy.PMain Start(string port)
+        {
+            Configure(port);
+            FormPlugin.DBRes.conn.Open();
             FormPlugin.OpenConnOrion();
             FormPlugin.OpenConnOrion_2();
-            Application.Run(new Sto_Order_Buy.PMain { Conn = FormPlugin.DBRes.conn });
+            return new Sto_Order_Buy.PMain { Conn = FormPlugin.DBRes.conn };
         }
 
         // sets the host's statics from OrionHost.exe.config; port, when given, replaces the SQL Server port of every connection string

@@ -54,7 +54,10 @@ CREATE TABLE partner (
     phone nvarchar(50),
     email nvarchar(200),
     ads nvarchar(500),
-    input_message nvarchar(500)
+    input_message nvarchar(500),
+    online_url nvarchar(500),
+    online_password nvarchar(50),
+    merchant_url nvarchar(500)
 )
 GO
 CREATE TABLE category (
@@ -358,11 +361,11 @@ BEGIN
 END
 GO
 
--- seller data for the confirmation window (no online service or QPay merchant here)
+-- seller data for the confirmation window: its online (QPay) service and merchant page, if any
 CREATE PROCEDURE dbo.spAMAR_Buy_Confirm_Info @order_id int, @partner_id_seller int
 AS
 BEGIN
-    SELECT o.buyer_regno AS buyer_code, N'' AS web_url, N'' AS web_password, N'' AS merchant_url,
+    SELECT o.buyer_regno AS buyer_code, ISNULL(pa.online_url, N'') AS web_url, ISNULL(pa.online_password, N'') AS web_password, ISNULL(pa.merchant_url, N'') AS merchant_url,
         pa.phone, pa.web_url AS website, pa.email, pa.ads, pa.input_message, pa.partner_name AS caption
     FROM orders o JOIN partner pa ON pa.partner_id = o.partner_id_seller
     WHERE o.order_guid = @order_id AND o.partner_id_seller = @partner_id_seller

@@ -49,6 +49,12 @@ namespace FQPay_staffs
         {
             is_paid = false;
             qpay_invoice_id = guid;
+            // the request is kept in qpay_invoice, as the billing service does
+            SqlCommand cmd = new SqlCommand("INSERT INTO qpay_invoice (systemdate, user_id, guid) VALUES (@systemdate, @user_id, @guid) SELECT SCOPE_IDENTITY()", Conn);
+            cmd.Parameters.Add("@systemdate", SqlDbType.DateTime).Value = systemdate;
+            cmd.Parameters.Add("@user_id", SqlDbType.Int).Value = UserID;
+            cmd.Parameters.Add("@guid", SqlDbType.NVarChar, 50).Value = guid;
+            qpay_row_id = Convert.ToInt32(cmd.ExecuteScalar());
             Current_Status = QPay_Status.qp_request_initailized;
             lbInvoice.Text = "QPay нэхэмжлэх " + qpay_invoice_id + Environment.NewLine + qpay_amount.ToString("N2") + " ₮";
         }

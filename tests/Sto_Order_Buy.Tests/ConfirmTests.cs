@@ -1,0 +1,105 @@
+using System;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using PluginInterface;
+using Xunit;
+using static Sto_Order_Buy.Tests.Orion;
+
+namespace Sto_Order_Buy.Tests
+{
+    public class ConfirmTests
+    {
+        const string Order = "INSERT INTO orders (partner_id_seller, buyer_regno) VALUES (1, N'1234567')\nINSERT INTO sales_product (order_guid, product_net_id, price, preorder_qty) VALUES (1, N'P1-013', 52000, 2)";
+
+        // opens FConfirmOrder as FBasket.btPay_Click does and runs the steps inside its modal loop
+        static DialogResult Confirm(Action<FConfirmOrder> steps, params string[] sql)
+        {
+            StartDb(new[] { Order }.Concat(sql).ToArray());
+            DialogResult result = DialogResult.None;
+            Exception error = null;
+            Ui(() =>
+            {
+                PMain main = OpenMain();
+                FConfirmOrder f = new FConfirmOrder { Conn = main.Conn, order_id = 1, orion_partner_id_seller = 1, current_state_code = "BSK" };
+                f.tbTuluhDun.Value = 104000;
+                f.tbLendAmount.Value = 104000;
+                f.Shown += delegate
+                {
+                    f.BeginInvoke(new MethodInvoker(() =>
+                    {
+                        try { Assert.True(Until(() => !Field<bool>(f, "isLoading"), 30000)); Pump(300); steps(f); }
+                        catch (Exception ex) { error = ex; }
+                        if (f.Visible && f.DialogResult == DialogResult.None) f.Close();
+                    }));
+                };
+                result = f.ShowDialog(main);
+                main.Close();
+            });
+            if (error != null) throw new Exception(error.Message, error);
+            return result;
+        }
+
+        static object V(FConfirmOrder f, string n) { object c = Field<object>(f, n); return c.GetType().GetProperty("EditValue").GetValue(c); }
+        static T C<T>(FConfirmOrder f, string name) { return Field<T>(f, name); }
+
+        static void Click(FConfirmOrder f, string name) { C<Button>(f, name).PerformClick(); Pump(200); }
+        static void Tick(FConfirmOrder f, string name, bool on) { C<CheckBox>(f, name).Checked = on; Pump(100); }
+        static void Set(FConfirmOrder f, string name, object v) { object c = Field<object>(f, name); c.GetType().GetProperty("EditValue").SetValue(c, v); Pump(100); }
+        static string Color(FConfirmOrder f, string name) { return C<Control>(f, name).BackColor.Name; }
+
+        [Fact]
+        public void Opens_with_the_buyer_warehouse_company_and_qpay()
+        {
+            Confirm(f =>
+            {
+                Assert.Empty(Messages);
+                Assert.Equal("1234567", V(f, "tbCode"));
+                Assert.Equal("Худалдан авагч ХХК", V(f, "tbUserFirstname"));
+                Assert.Equal("УБ99112233", V(f, "tbUserRegno"));
+                Assert.Equal(1, Convert.ToInt32(V(f, "lueBuyerWarehouse")));
+                Assert.Equal("TU01", V(f, "GridList_DefaultSuulgals"));
+                Assert.Equal("KT01", V(f, "GridList_Warehouse"));
+                Assert.Equal(2, C<LookUpEdit>(f, "GridList_Warehouse").Properties.DataSource is DataTable t ? t.Rows.Count : -1);
+                Assert.Equal("5000111222", C<Control>(f, "tbOptionBankAccountInput").Text);
+                Assert.Equal("77112233", V(f, "tbCompanyPhone"));
+                Assert.Equal("Ундаа 10% хямдралтай", V(f, "tbComAds"));
+                Assert.True(C<bool>(f, "is_qpay_ready"));
+                Assert.True(C<Control>(f, "btnRefreshQR").Visible);
+            }, "UPDATE company_info SET bank_account = N'5000111222'");
+        }
+
+        [Fact]
+        public void Another_warehouse_fills_its_payer_kontragent_and_address()
+        {
+            Confirm(f =>
+            {
+                Set(f, "lueBuyerWarehouse", 2);
+                Assert.Equal("УБ88112233", V(f, "tbUserRegno"));
+                Assert.Equal("TU02", V(f, "GridList_DefaultSuulgals"));
+                Assert.Equal("KT03", V(f, "GridList_Warehouse"));
+                Assert.Equal(1, ((DataTable)C<LookUpEdit>(f, "GridList_Warehouse").Properties.DataSource).Rows.Count);
+                Assert.Equal("88112233", V(f, "tbSuulgaPhone"));
+                Assert.Contains("БГД", (string)V(f, "tbSuulgaAddress"));
+                Set(f, "tbUserRegno", "123");
+                Set(f, "GridList_Warehouse", DBNull.Value);
+                Set(f, "tbSuulgaAddress", "");
+                foreach (string n in new[] { "tbUserRegno", "GridList_Warehouse", "tbSuulgaAddress" }) Assert.Equal(n + " ffffffc0", n + " " + Color(f, n));
+                Set(f, "tbUserRegno", "12345678");
+                Assert.Equal("White", Color(f, "tbUserRegno"));
+            });
+        }
+        [Fact]
+        public void Opens_with_the_buyer_warehouse_and_company()
+        {
+            Confirm(f =>
+            {
+                Console.WriteLine(string.Join("|", Messages));
+                foreach (string n in new[] { "tbCode", "tbUserFirstname", "tbUserLastname", "tbUserRegno", "GridList_DefaultSuulgals", "GridList_Warehouse", "tbSuulgaPhone", "tbSuulgaAddress", "tbCompanyPhone", "tbCompanyWebsite", "tbCompanyEmail", "tbComAds", "tbInputMessage", "tbCaption_Suulgachiin_Mesej", "lueBuyerWarehouse" })
+                    Console.WriteLine(n + " = " + V(f, n) + " / " + C<Control>(f, n).Text);
+                Console.WriteLine("qpay " + C<bool>(f, "is_qpay_ready"));
+            });
+        }
+    }
+}

@@ -101,5 +101,55 @@ namespace Sto_Order_Buy.Tests
                 Console.WriteLine("qpay " + C<bool>(f, "is_qpay_ready"));
             });
         }
+
+        [Fact]
+        public void Invalid_fields_are_listed_and_nothing_is_sent()
+        {
+            Confirm(f =>
+            {
+                Set(f, "lueBuyerWarehouse", DBNull.Value);
+                Click(f, "btnPreOrder_Pay_Confirm");
+                Assert.Equal("Худалдан авагчийн агуулахаа сонгоно уу!", Messages.Last());
+                Set(f, "lueBuyerWarehouse", 1);
+                Set(f, "tbUserFirstname", "ХХК");
+                Set(f, "tbUserRegno", "1234567");
+                Set(f, "GridList_DefaultSuulgals", DBNull.Value);
+                Set(f, "GridList_Warehouse", DBNull.Value);
+                Set(f, "tbSuulgaAddress", " ");
+                Tick(f, "ckbUseCustomConfirmOption", true);
+                Click(f, "btnPreOrder_Pay_Confirm");
+                Assert.Equal("- Худалдан авагчийн нэрийг зөв оруулна уу!\n- Регистрийн дугаарыг зөв оруулна уу!\n- Төлбөр үлдээгч сонгоно уу!\n- Контрагент сонгоно уу!\n- Хүргэлтийн хаягаа оруулна уу!\n"
+                    + "- Дансны дугаарыг оруулна уу!\n- Банкны нэрийг оруулна уу!\n- Данс эзэмшигчийн нэрийг оруулна уу!\n", Messages.Last());
+                Assert.True(f.Visible);
+                Assert.Equal("BSK", Scalar("SELECT state_code FROM orders WHERE order_guid = 1"));
+            });
+        }
+
+        [Fact]
+        public void Valid_fields_save_the_buyer_and_confirm_the_order()
+        {
+            FConfirmOrder form = null;
+            DialogResult r = Confirm(f =>
+            {
+                form = f;
+                Set(f, "tbSuulgaPhone", "99001122");
+                Click(f, "btnPreOrder_Pay_Confirm");
+            });
+            Assert.Equal(DialogResult.OK, r);
+            Assert.Equal("CNF", form.current_state_code);
+            Assert.Equal("99001122", Scalar("SELECT phone FROM trade_warehouse WHERE trade_warehouse_id = 1"));
+            Assert.Equal("99001122", Scalar("SELECT phone FROM orders WHERE order_guid = 1"));
+            Assert.Equal("KT01", Scalar("SELECT kontragent_code FROM orders WHERE order_guid = 1"));
+        }
+
+        [Fact]
+        public void An_order_left_in_the_basket_state_is_not_confirmed()
+        {
+            FConfirmOrder form = null;
+            DialogResult r = Confirm(f => { form = f; Click(f, "btnPreOrder_Pay_Confirm"); }, "DELETE FROM sales_product");
+            Assert.Equal(DialogResult.Cancel, r);
+            Assert.Equal("BSK", form.current_state_code);
+            Assert.Equal("Захиалга баталгаажсангүй! Дахин оролдоно уу.", Messages.Last());
+        }
     }
 }

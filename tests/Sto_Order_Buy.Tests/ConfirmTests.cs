@@ -91,18 +91,6 @@ namespace Sto_Order_Buy.Tests
             });
         }
         [Fact]
-        public void Opens_with_the_buyer_warehouse_and_company()
-        {
-            Confirm(f =>
-            {
-                Console.WriteLine(string.Join("|", Messages));
-                foreach (string n in new[] { "tbCode", "tbUserFirstname", "tbUserLastname", "tbUserRegno", "GridList_DefaultSuulgals", "GridList_Warehouse", "tbSuulgaPhone", "tbSuulgaAddress", "tbCompanyPhone", "tbCompanyWebsite", "tbCompanyEmail", "tbComAds", "tbInputMessage", "tbCaption_Suulgachiin_Mesej", "lueBuyerWarehouse" })
-                    Console.WriteLine(n + " = " + V(f, n) + " / " + C<Control>(f, n).Text);
-                Console.WriteLine("qpay " + C<bool>(f, "is_qpay_ready"));
-            });
-        }
-
-        [Fact]
         public void Invalid_fields_are_listed_and_nothing_is_sent()
         {
             Confirm(f =>
@@ -150,6 +138,61 @@ namespace Sto_Order_Buy.Tests
             Assert.Equal(DialogResult.Cancel, r);
             Assert.Equal("BSK", form.current_state_code);
             Assert.Equal("Захиалга баталгаажсангүй! Дахин оролдоно уу.", Messages.Last());
+        }
+
+        [Fact]
+        public void Custom_option_panel_slides_and_caption_memo_grows()
+        {
+            Confirm(f =>
+            {
+                Control frame = C<Control>(f, "panelFrameHeight_HideFrame"), opt = C<Control>(f, "panelCustomOption_Frame");
+                Assert.True(Until(() => frame.Height == 27 && C<Control>(f, "panelCustomOption_HideFrame").Visible));
+                Tick(f, "ckbUseCustomConfirmOption", true);
+                Assert.False(C<CheckBox>(f, "ckbOptionForCustomer").Checked);
+                Assert.True(Until(() => opt.Visible && frame.Height == opt.Top + 173));
+                Tick(f, "ckbUseCustomConfirmOption", false);
+                Assert.True(Until(() => !opt.Visible && frame.Height == 27));
+                Control memo = C<Control>(f, "tbCaption_Suulgachiin_Mesej");
+                int h = memo.Height;
+                memo.Text = string.Join(Environment.NewLine, Enumerable.Repeat("Номин Трейд ХХК", 6));
+                Assert.True(Until(() => memo.Height > h + 40));
+            });
+        }
+
+        [Fact]
+        public void QPay_shows_the_invoice_stops_when_unticked_and_is_cancelled_on_close()
+        {
+            Confirm(f =>
+            {
+                FQPay_staffs.UQPay q = C<FQPay_staffs.UQPay>(f, "uQPay1");
+                Tick(f, "cbPayWithQPay", true);
+                Click(f, "btnRefreshQR");
+                Assert.True(q.Visible);
+                Assert.Equal(FQPay_staffs.UQPay.QPay_Status.qp_request_initailized, q.Current_Status);
+                Assert.Contains("104,000.00", q.Controls[0].Text);
+                Assert.Equal(0, Convert.ToInt32(Scalar("SELECT is_canceled FROM qpay_invoice")));
+                Tick(f, "cbPayWithQPay", false);
+                Assert.Equal(FQPay_staffs.UQPay.QPay_Status.qp_cancelled, q.Current_Status);
+                Assert.False(q.Visible);
+            });
+            Assert.Equal(1, Convert.ToInt32(Scalar("SELECT is_canceled FROM qpay_invoice")));
+            Assert.Equal("BSK", Scalar("SELECT state_code FROM orders"));
+        }
+
+        [Fact]
+        public void A_paid_QPay_invoice_confirms_the_order_with_its_payment()
+        {
+            DialogResult r = Confirm(f =>
+            {
+                Tick(f, "cbPayWithQPay", true);
+                Click(f, "btnRefreshQR");
+                C<FQPay_staffs.UQPay>(f, "uQPay1").SetPaid("paid in test");
+                Pump(300);
+            });
+            Assert.Equal(DialogResult.OK, r);
+            Assert.Contains("Төлбөр амжилттай төлөгдлөө.", Messages);
+            Assert.Equal(104000m, Convert.ToDecimal(Scalar("SELECT qpay_amount FROM orders")));
+            Assert.Equal("CNF", Scalar("SELECT state_code FROM orders"));
         }
     }
 }

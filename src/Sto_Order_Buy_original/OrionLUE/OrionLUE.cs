@@ -215,7 +215,7 @@ namespace Sto_Order_Buy
                     DataRow[] rows;
 
                     // 試找出有與 m_value 吻合的那一列，將之置為目前的 current 資料列
-                    rows = dt.Select(ValueColumn + " = '" + PluginInterface.FormPlugin.EscapeEqualOperator(TheTextEditor.Text) + "'");
+                    rows = dt.Select(DisplayColumn + " = '" + PluginInterface.FormPlugin.EscapeEqualOperator(TheTextEditor.Text) + "'");
 
                     if (rows.Length > 0)
                     {

@@ -43,7 +43,8 @@ GO
 
 INSERT INTO reclam (reclam_id, partner_id, adver_kind, image_path, title, order_seq, start_date, warehouse_id) VALUES (1, 1, N'SMALL', N'file:///tmp/orion_ads/small1.png', N'Номин Трейд: шинэ ундаа', 1, GETDATE(), NULL)
 INSERT INTO reclam (reclam_id, partner_id, adver_kind, image_path, title, order_seq, start_date, warehouse_id) VALUES (2, 2, N'SMALL', N'file:///tmp/orion_ads/small2.png', N'Цэвэр Гэр: хямдрал', 2, GETDATE(), NULL)
-INSERT INTO reclam (reclam_id, partner_id, adver_kind, image_path, title, order_seq, start_date, warehouse_id) VALUES (3, 1, N'HUGE', N'file:///tmp/orion_ads/huge1.png', N'Номин Трейд', 1, GETDATE(), NULL)
+INSERT INTO reclam (reclam_id, partner_id, adver_kind, image_path, title, order_seq, start_date, warehouse_id) VALUES (3, 1, N'HUGE', N'file:///tmp/orion_ads/huge1.png', N'Кола 1л', 1, GETDATE(), NULL)
+INSERT INTO reclam (reclam_id, partner_id, adver_kind, image_path, title, order_seq, start_date, warehouse_id) VALUES (4, 2, N'HUGE', N'file:///tmp/orion_ads/huge2.png', N'Шингэн саван 1л', 2, GETDATE(), NULL)
 GO
 
 INSERT INTO tulbur_uldeegch (code, name) VALUES (N'TU01', N'Төв салбар')

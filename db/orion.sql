@@ -338,7 +338,7 @@ CREATE PROCEDURE dbo.spGet_LANRORIO_Reclams @MyUser nvarchar(50), @CompanyRegNo 
 AS
 BEGIN
     SELECT r.reclam_id AS id, r.image_path AS image_url, r.order_seq AS assort_nomer, pa.regno AS company_reg_no,
-        r.start_date AS date_reclam_start, r.warehouse_id, r.partner_id AS product_id, r.title AS product_name
+        r.start_date AS date_reclam_start, r.warehouse_id, r.partner_id AS branch_code, r.title AS product_name
     FROM reclam r JOIN partner pa ON pa.partner_id = r.partner_id
     WHERE r.adver_kind = CASE WHEN @isHuge = 1 THEN N'HUGE' ELSE N'SMALL' END
         AND (r.warehouse_id IS NULL OR r.warehouse_id = @warehouse_chiglel_id)

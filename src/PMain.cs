@@ -1066,7 +1066,7 @@ namespace Sto_Order_Buy
 
         private void NavigateTo(DataRow dr)
         {
-            int partner_id = Convert.ToInt32(dr["product_id"]);
+            int partner_id = Convert.ToInt32(dr["branch_code"]);
             string product_name = string.Empty;
             if (!FormPlugin.NULL.Contains(dr["product_name"]))
             {

@@ -291,7 +291,7 @@ namespace Sto_Order_Buy
             // txtPartnerInfo
             // 
             this.txtPartnerInfo.Dock = System.Windows.Forms.DockStyle.Top;
-            this.txtPartnerInfo.EditValue = ResourceStrings.co(929556128);
+            this.txtPartnerInfo.EditValue = "";
             this.txtPartnerInfo.Location = new System.Drawing.Point(0, 0);
             this.txtPartnerInfo.Name = ResourceStrings.co(929535340);
             this.txtPartnerInfo.Properties.Appearance.Font = new System.Drawing.Font(ResourceStrings.co(929555208), 10F);
@@ -303,6 +303,7 @@ namespace Sto_Order_Buy
             this.txtPartnerInfo.Size = new System.Drawing.Size(285, 20);
             this.txtPartnerInfo.TabIndex = 9;
             this.txtPartnerInfo.Visible = false;
+            this.txtPartnerInfo.Click += new System.EventHandler(this.linkLabel1_Click);
             // 
             // pnlCateg
             // 

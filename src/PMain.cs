@@ -206,6 +206,7 @@ namespace Sto_Order_Buy
                 {
                     _workerSuggestPartner = new BackgroundWorker();
                     _workerSuggestPartner.DoWork += new DoWorkEventHandler(_workerSuggestPartner_DoWork);
+                    _workerSuggestPartner.RunWorkerCompleted += new RunWorkerCompletedEventHandler(_workerSuggestPartner_RunWorkerCompleted);
                 }
                 if (tLoadGrid == null)
                 {
@@ -466,8 +467,7 @@ namespace Sto_Order_Buy
                                 dt_AMAR_Categs.Rows.Add(drbyOrionPartnerId.ItemArray);
                             }
 
-                            dt_AMAR_Categs.Columns["category_id"].ColumnName = "id";
-                            dt_AMAR_Categs.Columns["category_parentid"].ColumnName = "category_id";
+                            dt_AMAR_Categs.Columns["category_parentid"].ColumnName = "parent_id";
 
                             if (DS.Tables.IndexOf(dtCategNameInDS) >= 0)
                             {
@@ -1436,6 +1436,13 @@ namespace Sto_Order_Buy
             if (dsResult.Tables["WarehouseState"].Rows.Count > 0 && !FormPlugin.NULL.Contains(dsResult.Tables["WarehouseState"].Rows[0][0]))
             {
                 selected_orion_partner_id = Convert.ToInt32(dsResult.Tables["WarehouseState"].Rows[0][0]);
+            }
+        }
+        private void _workerSuggestPartner_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+        {
+            if (selected_orion_partner_id > -1)
+            {
+                pGrid__openPartnerPage(selected_orion_partner_id, lueProd.DisplayText);
             }
         }
 

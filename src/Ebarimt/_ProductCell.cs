@@ -120,8 +120,8 @@ namespace Sto_Order_Buy
                 catch { }
                 cmd.Dispose();
             }
-            lbSalePrice.Visible = lbSalePrice.Visible && is_show_price;
-            lbHyamdarsanPrice.Visible = lbHyamdarsanPrice.Visible && is_show_price;
+            lbSalePrice.Visible = is_show_price;
+            lbHyamdarsanPrice.Visible = is_show_price;
         }
 
         private void tbPartner_LinkClicked(Object sender, LinkLabelLinkClickedEventArgs e)

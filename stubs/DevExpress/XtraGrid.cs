@@ -38,7 +38,7 @@ namespace DevExpress.XtraGrid
         }
         public UserLookAndFeel LookAndFeel { get; private set; }
         public List<BaseView> ViewCollection { get; private set; }
-        public BaseView MainView { get { return view; } set { var v = value as GridView; if (v != null) v.GridControl = this; } }
+        public BaseView MainView { get { return view; } set { var v = value as GridView; if (v != null) { view = null; v.GridControl = this; } } }
 
         public new object DataSource
         {
@@ -302,7 +302,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         public GridControl GridControl
         {
             get { return grid; }
-            set { grid = value; if (value != null && value.view != this) { value.view = this; Bind(); } }
+            set { grid = value; if (value != null && value.view == null) { value.view = this; Bind(); } }   // only the first view (or MainView) shows
         }
         public GridColumnCollection Columns { get; private set; }
         public GridOptionsView OptionsView { get; private set; }

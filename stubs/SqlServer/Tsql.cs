@@ -34,6 +34,9 @@ class Tsql : IDisposable
     public Tsql(string file)
     {
         conn = new SqliteConnection("Data Source=" + file + ";Pooling=False"); conn.Open(); db = conn.Handle;
+        // LIKE ignores case as SQL Server's default collation does (SQLite's own ignores it for ASCII only)
+        conn.CreateFunction("like", (string p, string v) => p == null || v == null ? (bool?)null : System.Text.RegularExpressions.Regex.IsMatch(v,
+            "^" + System.Text.RegularExpressions.Regex.Escape(p).Replace("%", ".*").Replace("_", ".") + "$", System.Text.RegularExpressions.RegexOptions.IgnoreCase | System.Text.RegularExpressions.RegexOptions.Singleline));
         raw.sqlite3_busy_timeout(db, 10000);
         Query("PRAGMA journal_mode=WAL", new Ctx());
         Query("CREATE TABLE IF NOT EXISTS __procs (name TEXT PRIMARY KEY COLLATE NOCASE, src TEXT)", new Ctx());

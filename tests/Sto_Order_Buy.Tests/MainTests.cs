@@ -104,5 +104,131 @@ namespace Sto_Order_Buy.Tests
                 main.Close();
             });
         }
+
+        [Fact]
+        public void A_category_click_shows_only_its_products_also_from_the_host_cache()
+        {
+            StartDb();
+            Ui(() =>
+            {
+                PMain main = OpenMain();
+                Choose(main, 1);
+                DevExpress.XtraGrid.Views.Grid.GridView cats = Field<DevExpress.XtraGrid.Views.Grid.GridView>(main, "dataGridView1");
+                cats.FocusedRowHandle = 1;
+                Pump(200);
+                Assert.Equal(new[] { "P1-001", "P1-002", "P1-003", "P1-004", "P1-005", "P1-006" }, Shown(main).OrderBy(x => x).ToArray());
+                DataSet ds = new DataSet();
+                SqlDataAdapter a = new SqlDataAdapter("dbo.spAMAR_Buy_Products_cx", FormPlugin.conn_Orion);
+                a.SelectCommand.CommandType = CommandType.StoredProcedure;
+                a.SelectCommand.Parameters.Add("@current_orion_partner_id", SqlDbType.Int).Value = 1;
+                a.SelectCommand.Parameters.Add("@sub_partner_cs", SqlDbType.VarChar, 50).Value = "cx";
+                a.SelectCommand.Parameters.Add("@auth_orion_partner_id", SqlDbType.Int).Value = 1;
+                a.Fill(ds);
+                ds.Tables[2].Columns.Remove("id");
+                ds.Tables[2].Columns["parent_id"].ColumnName = "category_parentid";
+                AdsPanel.AdsPanel.dt_AMAR_Prods = ds.Tables[0];
+                AdsPanel.AdsPanel.dt_AMAR_Photos = ds.Tables[1];
+                AdsPanel.AdsPanel.dt_AMAR_Categs = ds.Tables[2];
+                AdsPanel.AdsPanel.AMAR_Supp_ProdInfo_UpdatedDate = DateTime.Now;
+                try
+                {
+                    Choose(main, DBNull.Value);
+                    Choose(main, 1);
+                    cats.FocusedRowHandle = 2;
+                    Pump(200);
+                    Assert.Equal(12, Field<int>(main, "cur_chosen_category_id"));
+                    Assert.Equal(7, Shown(main).Length);
+                }
+                finally
+                {
+                    AdsPanel.AdsPanel.AMAR_Supp_ProdInfo_UpdatedDate = null;
+                    AdsPanel.AdsPanel.dt_AMAR_Prods = AdsPanel.AdsPanel.dt_AMAR_Photos = AdsPanel.AdsPanel.dt_AMAR_Categs = null;
+                }
+                main.Close();
+            });
+        }
+
+        [Fact]
+        public void Search_in_one_supplier_or_in_all_and_its_rules()
+        {
+            StartDb();
+            Ui(() =>
+            {
+                PMain main = OpenMain();
+                Search(main, "0000012");
+                Assert.Equal(new[] { "P1-003", "P1-004", "P2-003", "P2-004" }, Shown(main).OrderBy(x => x).ToArray());
+                Choose(main, 2);
+                C<OrionLUE>(main, "lueProd").DisplayText = "шүдний";
+                C<OrionLUE>(main, "lueProd").btBrowse.PerformClick();
+                Assert.Equal(new[] { "P2-004" }, Shown(main));
+                Search(main, "x");
+                Assert.Contains(Messages, m => m.Contains("at least Two"));
+                Assert.Equal(new[] { "P2-004" }, Shown(main));
+                Search(main, "");
+                Assert.Equal(4, Shown(main).Length);
+                main.Close();
+            });
+        }
+
+        [Fact]
+        public void A_search_that_finds_nothing_opens_the_suggested_supplier()
+        {
+            StartDb();
+            Ui(() =>
+            {
+                PMain main = OpenMain();
+                Choose(main, 2);
+                Search(main, "Кола");
+                Assert.True(Until(() => 1.Equals(C<OrionLUE>(main, "luePartner").ChosenValue), 20000));
+                Pump(300);
+                Assert.Equal(new[] { "P1-003" }, Shown(main));
+                main.Close();
+            });
+        }
+
+        [Fact]
+        public void The_partner_link_of_a_tile_opens_its_supplier_with_the_product()
+        {
+            StartDb();
+            Ui(() =>
+            {
+                PMain main = OpenMain();
+                Search(main, "0000012");
+                _ProductCell tile = Tiles(main).First(t => t.group_num == "P2-004");
+                Call(tile, "tbPartner_LinkClicked", tile.tbPartner, null);
+                Pump(300);
+                Assert.Equal(2, C<OrionLUE>(main, "luePartner").ChosenValue);
+                Assert.Equal(new[] { "P2-004" }, Shown(main));
+                main.Close();
+            });
+        }
+
+        [Fact]
+        public void The_small_ad_rotates_and_opens_its_supplier_the_web_link_opens_only_http()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "i5_ads_" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            new Bitmap(60, 30).Save(Path.Combine(dir, "1.png"), ImageFormat.Png);
+            new Bitmap(60, 30).Save(Path.Combine(dir, "2.png"), ImageFormat.Png);
+            StartDb("UPDATE reclam SET image_path = N'file://" + dir + "/' + CAST(reclam_id AS nvarchar(10)) + N'.png' WHERE adver_kind = N'SMALL'",
+                "UPDATE partner SET web_url = N'ftp://tsever-ger.example.com' WHERE partner_id = 2");
+            Ui(() =>
+            {
+                PMain main = OpenMain();
+                Choose(main, 2);
+                Assert.Null(Record.Exception(() => Call(C<TextEdit>(main, "txtPartnerInfo"), "OnClick", EventArgs.Empty)));
+                Choose(main, 1);
+                Exception browser = Record.Exception(() => Call(C<TextEdit>(main, "txtPartnerInfo"), "OnClick", EventArgs.Empty));
+                Assert.True(browser == null || browser.InnerException is System.ComponentModel.Win32Exception); // Process.Start of the https address: no browser here
+                Assert.True(Until(() => Field<Image>(main, "_background") != null && Field<int>(main, "intChosenImageIndex") == 0));
+                Assert.True(Until(() => Field<int>(main, "intChosenImageIndex") == 1, 30000));
+                DataRow ad = Field<DataSet>(main, "DS").Tables["dtReclam"].Rows[Field<int>(main, "intChosenImageIndex")];
+                Call(C<Panel>(main, "pnlReclamImg"), "OnClick", EventArgs.Empty);
+                Pump(300);
+                Assert.Equal(ad["orion_partner_id"], C<OrionLUE>(main, "luePartner").ChosenValue);
+                Assert.Equal(ad["product_name"], C<OrionLUE>(main, "lueProd").DisplayText);
+                main.Close();
+            });
+        }
     }
 }

@@ -190,7 +190,7 @@ BEGIN
         p.product_name + N' ' + p.pack_barcode AS total_query, p.price,
         CAST(CASE WHEN (SELECT COUNT(*) FROM product_photo ph WHERE ph.product_net_id = p.net_id) > 0 THEN 1 ELSE 0 END AS bit) AS image_cnt,
         p.net_id AS group_num, p.partner_id AS partner_id_seller, pa.db_name AS db_name_seller, pa.wh_id AS wh_id_seller,
-        p.product_name_inter, p.note, pa.partner_name, p.price_discount AS price_hyamdarsan,
+        p.product_name_inter, p.note, pa.partner_name, ISNULL(p.price_discount, p.price) AS price_hyamdarsan,
         p.allowed_qty AS zuvshuuruh_too, p.max_qty AS zuvshuuruh_too_max
     FROM product p JOIN partner pa ON pa.partner_id = p.partner_id
     WHERE p.partner_id = @current_orion_partner_id AND p.stat_code = @a_menu_stat_code_data
@@ -229,7 +229,7 @@ BEGIN
         p.product_name + N' ' + p.pack_barcode AS total_query, p.price,
         CAST(CASE WHEN (SELECT COUNT(*) FROM product_photo ph WHERE ph.product_net_id = p.net_id) > 0 THEN 1 ELSE 0 END AS bit) AS image_cnt,
         p.net_id AS group_num, p.partner_id AS partner_id_seller, pa.db_name AS db_name_seller, pa.wh_id AS wh_id_seller,
-        p.product_name_inter, p.note, pa.partner_name, p.price_discount AS price_hyamdarsan,
+        p.product_name_inter, p.note, pa.partner_name, ISNULL(p.price_discount, p.price) AS price_hyamdarsan,
         p.allowed_qty AS zuvshuuruh_too, p.max_qty AS zuvshuuruh_too_max
     FROM product p JOIN partner pa ON pa.partner_id = p.partner_id
     WHERE p.stat_code = @a_menu_stat_code_data AND pa.regno <> @n_registration_no

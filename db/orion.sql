@@ -138,12 +138,10 @@ CREATE TABLE sales_product (
     inputon datetime
 )
 GO
-CREATE TABLE orion_atom_transact_trade (
-    id int IDENTITY(1,1) PRIMARY KEY,
-    order_id int,
-    product_net_id nvarchar(50),
-    amount decimal(18,2)
-)
+-- the order's trade amounts follow its lines (quantity changes and deletions included)
+CREATE VIEW orion_atom_transact_trade AS
+    SELECT order_guid AS order_id, product_net_id, CAST(preorder_qty * price AS decimal(18,2)) AS amount
+    FROM sales_product WHERE ISNULL(description, N'') <> N'*PDD_0'
 GO
 CREATE TABLE qpay_invoice (
     id int IDENTITY(1,1) PRIMARY KEY,
@@ -283,27 +281,19 @@ BEGIN
         UPDATE sales_product SET preorder_qty = CASE WHEN description = N'*PDD_0' THEN @qty ELSE preorder_qty + @qty END,
             price = @price, description = NULL, inputby = @inputby, inputon = GETDATE()
         WHERE order_guid = @order_id AND product_net_id = @net_id
-        UPDATE orion_atom_transact_trade SET amount = (SELECT sp.preorder_qty * sp.price FROM sales_product sp WHERE sp.order_guid = @order_id AND sp.product_net_id = @net_id)
-        WHERE order_id = @order_id AND product_net_id = @net_id
     END
     ELSE
     BEGIN
         INSERT INTO sales_product (order_guid, product_net_id, price, preorder_qty, inputby, inputon) VALUES (@order_id, @net_id, @price, @qty, @inputby, GETDATE())
-        INSERT INTO orion_atom_transact_trade (order_id, product_net_id, amount) VALUES (@order_id, @net_id, @qty * @price)
     END
     SELECT @order_id AS order_id
 END
 GO
 
--- basket lines of one order (FBasket tables product, product_photo); brings the order amounts up to date first
+-- basket lines of one order (FBasket tables product, product_photo)
 CREATE PROCEDURE dbo.spAMAR_Buy_Basket @order_id int
 AS
 BEGIN
-    UPDATE orion_atom_transact_trade SET amount = ISNULL((SELECT sp.preorder_qty * sp.price FROM sales_product sp
-        WHERE sp.order_guid = orion_atom_transact_trade.order_id AND sp.product_net_id = orion_atom_transact_trade.product_net_id
-            AND ISNULL(sp.description, N'') <> N'*PDD_0'), 0)
-    WHERE order_id = @order_id
-
     SELECT CAST(sp.preorder_qty * sp.price AS decimal(18,2)) AS total_amount, o.partner_id_seller AS seller_partner_id, pa.db_name, pa.wh_id,
         sp.product_net_id AS net_id, p.product_name, p.price AS price_amount, sp.price AS selling_price, sp.preorder_qty,
         p.max_qty AS max_order_qty, CAST(CASE WHEN p.stat_code = N'ACTIVE' THEN 0 ELSE 1 END AS bit) AS disabled,

@@ -145,6 +145,7 @@ class Tsql : IDisposable
         }
         if ((k.Is("CREATE") || k.Is("ALTER")) && t.Skip(i + 1).Take(3).Any(x => x.Is("PROC") || x.Is("PROCEDURE")))
         { i = t.Count; return new St { Kind = "PROC", Src = src.Substring(k.Pos) }; }
+        if (k.Is("CREATE") && t[i + 1].Is("VIEW")) { var v = new St { Kind = "CREATE", T = t.GetRange(i, t.Count - i) }; i = t.Count; return v; }
         if (k.Kind != K.Word || k.Is("END") || k.Is("ELSE")) throw new Exception($"Incorrect syntax near '{k.Text}'.");
         int e2 = End(t, i + 1);
         var st = new St { Kind = Starts.Contains(k.Text) ? k.Text.ToUpperInvariant() : "EXEC", T = t.GetRange(i, e2 - i) };

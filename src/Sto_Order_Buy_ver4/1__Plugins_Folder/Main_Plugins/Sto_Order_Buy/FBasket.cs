@@ -251,6 +251,10 @@ namespace Sto_Order_Buy
             PluginInterface.FLoadingForm.TheActionIfSucceed A_Delete_Click = delegate ()
             {
                 this.IsDBChanged = true;
+                _ProductCellLong pr = (_ProductCellLong)panelBody.Controls.Find(net_id, false)[0];
+                tbTuluhDun.Value -= pr.price_zarsan * pr.qty;
+                ds_product.Tables[tableName_p].Rows.Remove(ds_product.Tables[tableName_p].Select("net_id = '" + net_id + "'")[0]);
+                pr.Dispose();
             };
 
             PluginInterface.FormPlugin.ShowLoading(P_Delete_Click, A_Delete_Click, "Энэ цонх хэсэг ачаалж байна");
@@ -308,6 +312,7 @@ namespace Sto_Order_Buy
             PluginInterface.FLoadingForm.TheActionIfSucceed A_Qty_Change_Succeed = delegate ()
             {
                 this.IsDBChanged = true;
+                ds_product.Tables[tableName_p].Select("net_id = '" + str_net_id + "'")[0]["preorder_qty"] = qty;
             };
 
             PluginInterface.FormPlugin.ShowLoading(A_Qty_Change, A_Qty_Change_Succeed, "Энэ цонх хэсэг ачаалж байна");

@@ -31,6 +31,15 @@ namespace Sto_Order_Buy
                 Size = new Size(m_resize_size.Width + p.X - m_resize_start.X, m_resize_size.Height + p.Y - m_resize_start.Y);
             }
 
+            // the owner keeps the keyboard while the drop-down shows (Owner.Activate in OnShown does not hand it back under Mono)
+            protected override void OnVisibleChanged(EventArgs e)
+            {
+                base.OnVisibleChanged(e);
+                Control c = Owner.ActiveControl;
+                while (c is ContainerControl && ((ContainerControl)c).ActiveControl != null) c = ((ContainerControl)c).ActiveControl;
+                if (Visible && c != null) BeginInvoke((MethodInvoker)delegate { c.Focus(); });
+            }
+
             private void corner_grip_MouseUp(object sender, MouseEventArgs e)
             {
                 m_resizing = false;

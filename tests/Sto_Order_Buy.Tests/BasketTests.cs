@@ -41,7 +41,21 @@ namespace Sto_Order_Buy.Tests
                 if (b == null || FormPlugin.fLoadingForm != null || !(Lines(b).Any() || b.has_loading_error)) return;
                 t.Stop();
                 try { step(b); }
+                catch (Exception ex) { failed = ex; }
                 finally { b.Close(); }
+            };
+            t.Start();
+        }
+
+        static void InConfirm(Action<FConfirmOrder> step)
+        {
+            Timer t = new Timer { Interval = 200 };
+            t.Tick += delegate
+            {
+                FConfirmOrder f = Application.OpenForms.OfType<FConfirmOrder>().FirstOrDefault();
+                if (f == null || FormPlugin.fLoadingForm != null) return;
+                t.Stop();
+                step(f);
             };
             t.Start();
         }
@@ -54,7 +68,13 @@ namespace Sto_Order_Buy.Tests
         static decimal Num(string sql) { return Convert.ToDecimal(Scalar(sql)); }
         static decimal Total(FBasket b) { return Field<DevExpress.XtraEditors.CalcEdit>(b, "tbTuluhDun").Value; }
         static string Cost(PMain main) { return Field<Control>(main, "l_order_cost").Text; }
-        static void Open(PMain main) { Call(main, "basket_picture_Click", main, EventArgs.Empty); }
+        static Exception failed;
+        static void Open(PMain main)
+        {
+            failed = null;
+            Call(main, "basket_picture_Click", main, EventArgs.Empty);
+            if (failed != null) throw failed;
+        }
 
         // supplier 1 basket with Ус 1.5л x3 (4,500) and Бяслаг 200г x6 (51,000)
         static PMain Basket()
@@ -218,17 +238,12 @@ namespace Sto_Order_Buy.Tests
                 decimal shown = -1;
                 InBasket(b =>
                 {
-                    Timer t = new Timer { Interval = 200 };
-                    t.Tick += delegate
+                    InConfirm(f =>
                     {
-                        FConfirmOrder f = Application.OpenForms.OfType<FConfirmOrder>().FirstOrDefault();
-                        if (f == null || FormPlugin.fLoadingForm != null) return;
-                        t.Stop();
                         shown = f.tbTuluhDun.Value;
                         f.current_state_code = "CNF";
                         f.DialogResult = DialogResult.OK;
-                    };
-                    t.Start();
+                    });
                     Call(b, "btPay_Click", b, EventArgs.Empty);
                 });
                 Open(main);
@@ -258,6 +273,7 @@ namespace Sto_Order_Buy.Tests
                     {
                         if (later != "") Scalar(later);
                         Messages.Clear();
+                        InConfirm(f => { Messages.Add("FConfirmOrder"); f.DialogResult = DialogResult.Cancel; });
                         Call(b, "btPay_Click", b, EventArgs.Empty);
                         msg = string.Join(";", Messages);
                     });

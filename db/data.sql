@@ -41,8 +41,8 @@ INSERT INTO product (net_id, partner_id, category_id, pack_barcode, product_name
 INSERT INTO product (net_id, partner_id, category_id, pack_barcode, product_name, product_name_inter, note, price, price_discount, allowed_qty, max_qty) VALUES (N'P2-004', 2, 22, N'8652000000128', N'Шүдний оо 100мл', NULL, NULL, 4500, NULL, 100, 20)
 GO
 
-INSERT INTO reclam (reclam_id, partner_id, adver_kind, image_path, title, order_seq, start_date, warehouse_id) VALUES (1, 1, N'SMALL', N'file:///tmp/orion_ads/small1.png', N'Номин Трейд: шинэ ундаа', 1, GETDATE(), NULL)
-INSERT INTO reclam (reclam_id, partner_id, adver_kind, image_path, title, order_seq, start_date, warehouse_id) VALUES (2, 2, N'SMALL', N'file:///tmp/orion_ads/small2.png', N'Цэвэр Гэр: хямдрал', 2, GETDATE(), NULL)
+INSERT INTO reclam (reclam_id, partner_id, adver_kind, image_path, title, order_seq, start_date, warehouse_id) VALUES (1, 1, N'SMALL', N'file:///tmp/orion_ads/small1.png', N'Ус 1.5л', 1, GETDATE(), NULL)
+INSERT INTO reclam (reclam_id, partner_id, adver_kind, image_path, title, order_seq, start_date, warehouse_id) VALUES (2, 2, N'SMALL', N'file:///tmp/orion_ads/small2.png', N'Угаалгын нунтаг 3кг', 2, GETDATE(), NULL)
 INSERT INTO reclam (reclam_id, partner_id, adver_kind, image_path, title, order_seq, start_date, warehouse_id) VALUES (3, 1, N'HUGE', N'file:///tmp/orion_ads/huge1.png', N'Кола 1л', 1, GETDATE(), NULL)
 INSERT INTO reclam (reclam_id, partner_id, adver_kind, image_path, title, order_seq, start_date, warehouse_id) VALUES (4, 2, N'HUGE', N'file:///tmp/orion_ads/huge2.png', N'Шингэн саван 1л', 2, GETDATE(), NULL)
 GO

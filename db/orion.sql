@@ -182,11 +182,8 @@ BEGIN
 END
 GO
 
--- products, photos and categories of one supplier (one procedure per partner.warehouse_state)
-CREATE PROCEDURE dbo.spAMAR_Buy_Products_cx @current_orion_partner_id int, @sub_partner_cs nvarchar(50), @auth_orion_partner_id int,
-    @p_keyword nvarchar(200) = NULL, @p_category_id int = -1, @now_date datetime = NULL, @a_menu_stat_code_data nvarchar(50) = N'ACTIVE', @n_registration_no nvarchar(50) = NULL
-AS
-BEGIN
+-- active products with their supplier, as the product procedures return them
+CREATE VIEW product_list AS
     SELECT p.partner_id AS orion_partner_id, p.category_id, p.pack_barcode, p.product_name, p.product_name AS branch_name,
         p.product_name + N' ' + p.pack_barcode AS total_query, p.price,
         CAST(CASE WHEN (SELECT COUNT(*) FROM product_photo ph WHERE ph.product_net_id = p.net_id) > 0 THEN 1 ELSE 0 END AS bit) AS image_cnt,
@@ -194,10 +191,19 @@ BEGIN
         p.product_name_inter, p.note, pa.partner_name, ISNULL(p.price_discount, p.price) AS price_hyamdarsan,
         p.allowed_qty AS zuvshuuruh_too, p.max_qty AS zuvshuuruh_too_max
     FROM product p JOIN partner pa ON pa.partner_id = p.partner_id
-    WHERE p.partner_id = @current_orion_partner_id AND p.stat_code = @a_menu_stat_code_data
-        AND (@p_keyword IS NULL OR p.product_name LIKE N'%' + @p_keyword + N'%' OR p.pack_barcode LIKE N'%' + @p_keyword + N'%')
-        AND (@p_category_id = -1 OR p.category_id = @p_category_id OR p.category_id IN (SELECT c.category_id FROM category c WHERE c.parent_id = @p_category_id))
-    ORDER BY p.product_name
+    WHERE p.stat_code = N'ACTIVE'
+GO
+
+-- products, photos and categories of one supplier (one procedure per partner.warehouse_state)
+CREATE PROCEDURE dbo.spAMAR_Buy_Products_cx @current_orion_partner_id int, @sub_partner_cs nvarchar(50), @auth_orion_partner_id int,
+    @p_keyword nvarchar(200) = NULL, @p_category_id int = -1, @now_date datetime = NULL, @a_menu_stat_code_data nvarchar(50) = N'ACTIVE', @n_registration_no nvarchar(50) = NULL
+AS
+BEGIN
+    SELECT * FROM product_list
+    WHERE orion_partner_id = @current_orion_partner_id
+        AND (@p_keyword IS NULL OR product_name LIKE N'%' + @p_keyword + N'%' OR pack_barcode LIKE N'%' + @p_keyword + N'%')
+        AND (@p_category_id = -1 OR category_id = @p_category_id OR category_id IN (SELECT c.category_id FROM category c WHERE c.parent_id = @p_category_id))
+    ORDER BY product_name
 
     SELECT p.partner_id AS orion_partner_id, p.partner_id AS partner_id_seller, p.net_id AS group_num, ph.guid, ph.ext, ph.title
     FROM product_photo ph JOIN product p ON p.net_id = ph.product_net_id
@@ -210,15 +216,14 @@ BEGIN
 END
 GO
 
--- product drop-down of one supplier (lueProd)
+-- product drop-down of one supplier (lueProd); image_cnt is cast again because the SQL stand-in types a view's computed column from the outer CAST only
 CREATE PROCEDURE dbo.spAMAR_Buy_Products_cx_AP @auth_orion_partner_id int, @now_date datetime = NULL, @n_registration_no nvarchar(50) = NULL
 AS
 BEGIN
-    SELECT p.pack_barcode, p.product_name AS branch_name, p.product_name + N' ' + p.pack_barcode AS total_query, p.price,
-        CAST(CASE WHEN (SELECT COUNT(*) FROM product_photo ph WHERE ph.product_net_id = p.net_id) > 0 THEN 1 ELSE 0 END AS bit) AS image_cnt
-    FROM product p
-    WHERE p.partner_id = @auth_orion_partner_id AND p.stat_code = N'ACTIVE'
-    ORDER BY p.product_name
+    SELECT pack_barcode, branch_name, total_query, price, CAST(image_cnt AS bit) AS image_cnt
+    FROM product_list
+    WHERE orion_partner_id = @auth_orion_partner_id
+    ORDER BY product_name
 END
 GO
 
@@ -226,16 +231,10 @@ GO
 CREATE PROCEDURE dbo.spAMAR_Buy_Products_Keyword @n_registration_no nvarchar(50), @p_keyword nvarchar(200), @a_menu_stat_code_data nvarchar(50) = N'ACTIVE'
 AS
 BEGIN
-    SELECT p.partner_id AS orion_partner_id, p.category_id, p.pack_barcode, p.product_name, p.product_name AS branch_name,
-        p.product_name + N' ' + p.pack_barcode AS total_query, p.price,
-        CAST(CASE WHEN (SELECT COUNT(*) FROM product_photo ph WHERE ph.product_net_id = p.net_id) > 0 THEN 1 ELSE 0 END AS bit) AS image_cnt,
-        p.net_id AS group_num, p.partner_id AS partner_id_seller, pa.db_name AS db_name_seller, pa.wh_id AS wh_id_seller,
-        p.product_name_inter, p.note, pa.partner_name, ISNULL(p.price_discount, p.price) AS price_hyamdarsan,
-        p.allowed_qty AS zuvshuuruh_too, p.max_qty AS zuvshuuruh_too_max
-    FROM product p JOIN partner pa ON pa.partner_id = p.partner_id
-    WHERE p.stat_code = @a_menu_stat_code_data AND pa.regno <> @n_registration_no
-        AND (p.product_name LIKE N'%' + @p_keyword + N'%' OR p.pack_barcode LIKE N'%' + @p_keyword + N'%')
-    ORDER BY p.product_name
+    SELECT * FROM product_list
+    WHERE orion_partner_id IN (SELECT partner_id FROM partner WHERE regno <> @n_registration_no)
+        AND (product_name LIKE N'%' + @p_keyword + N'%' OR pack_barcode LIKE N'%' + @p_keyword + N'%')
+    ORDER BY product_name
 
     SELECT p.partner_id AS orion_partner_id, p.partner_id AS partner_id_seller, p.net_id AS group_num, ph.guid, ph.ext, ph.title
     FROM product_photo ph JOIN product p ON p.net_id = ph.product_net_id
@@ -247,12 +246,9 @@ GO
 CREATE PROCEDURE dbo.spAMAR_Buy_Products_AllSupplier
 AS
 BEGIN
-    SELECT p.pack_barcode, p.product_name AS branch_name, p.product_name + N' ' + p.pack_barcode + N' ' + pa.partner_name AS total_query,
-        p.price, CAST(CASE WHEN (SELECT COUNT(*) FROM product_photo ph WHERE ph.product_net_id = p.net_id) > 0 THEN 1 ELSE 0 END AS bit) AS image_cnt,
-        p.partner_id AS orion_partner_id
-    FROM product p JOIN partner pa ON pa.partner_id = p.partner_id
-    WHERE p.stat_code = N'ACTIVE'
-    ORDER BY p.product_name
+    SELECT pack_barcode, branch_name, total_query + N' ' + partner_name AS total_query, price, CAST(image_cnt AS bit) AS image_cnt
+    FROM product_list
+    ORDER BY product_name
 END
 GO
 

@@ -55,5 +55,5 @@ INSERT INTO kontragent (code, name, tulbur_uldeegch_code) VALUES (N'KT03', N'Б�
 INSERT INTO trade_warehouse (trade_warehouse_id, trade_warehouse_bool_field1, trade_warehouse_bool_field2, name, regno, tulbur_uldeegch, kontragent_code, phone, delivery_address) VALUES (2, 0, 0, N'Баруун агуулах ХХК', N'УБ88112233', N'TU02', N'KT03', N'88112233', N'Улаанбаатар, БГД, 4-р хороо, Баруун 4 зам 25')
 UPDATE partner SET online_url = N'http://localhost/orion/api/', online_password = N'orion' WHERE partner_id = 1
 INSERT INTO qpay_branch (id, branch_code, mcc_code, is_active) VALUES (1, N'NT01', N'5411', 1)
-INSERT INTO qpay_merchant_account (id, branch_code, bank_name, account_no) VALUES (1, N'NT01', N'Хаан банк', N'5012345678')
+INSERT INTO qpay_merchant_account (branch_code, bank_name, account_no) VALUES (N'NT01', N'Хаан банк', N'5012345678')
 GO

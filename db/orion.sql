@@ -50,7 +50,6 @@ CREATE TABLE partner (
     wh_id int,
     amt_hurgelt_start decimal(18,2),
     is_recommended bit DEFAULT 0,
-    logo varbinary(max),
     phone nvarchar(50),
     email nvarchar(200),
     ads nvarchar(500),
@@ -83,7 +82,6 @@ CREATE TABLE product (
 )
 GO
 CREATE TABLE product_photo (
-    id int IDENTITY(1,1) PRIMARY KEY,
     product_net_id nvarchar(50),
     guid nvarchar(50),
     ext nvarchar(10),
@@ -111,7 +109,6 @@ CREATE TABLE orders (
     buyer_regno nvarchar(50),
     buyer_db_name nvarchar(50),
     partner_id_seller int,
-    created datetime DEFAULT GETDATE(),
     buyer_warehouse_id int,
     tulbur_uldeegch nvarchar(50),
     kontragent_code nvarchar(50),
@@ -162,7 +159,6 @@ CREATE TABLE qpay_branch (
 )
 GO
 CREATE TABLE qpay_merchant_account (
-    id int,
     branch_code nvarchar(50),
     bank_name nvarchar(200),
     account_no nvarchar(50)
@@ -175,7 +171,7 @@ AS
 BEGIN
     SELECT partner_id AS branch_code, partner_name AS branch_name, regno, partner_id AS orion_lic_card_number,
         warehouse_state AS orion_warehouse_state, web_url AS orion_web_url, regno AS registration_no,
-        amt_hurgelt_start, is_recommended, logo
+        amt_hurgelt_start, is_recommended
     FROM partner
     WHERE regno <> @auth_registration_no
     ORDER BY partner_name

@@ -9,13 +9,6 @@ namespace Sto_Order_Buy
 {
     partial class PMain
     {
-        private void WriteEmptyGrid()
-        {
-            pGrid.dtProducts = new DataTable();
-            pGrid.dtPhotos = new DataTable();
-            pGrid.LoadThings(true);
-        }
-
         partial class SearchContext
         {
             public void LoadProducts()
@@ -99,7 +92,9 @@ namespace Sto_Order_Buy
                 }
                 else
                 {
-                    owner.WriteEmptyGrid();
+                    owner.pGrid.dtProducts = new DataTable();
+                    owner.pGrid.dtPhotos = new DataTable();
+                    owner.pGrid.LoadThings(true);
                     owner.ShowReclamBig();
                 }
             }

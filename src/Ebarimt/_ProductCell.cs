@@ -104,7 +104,7 @@ namespace Sto_Order_Buy
             btAddToBasket.BackgroundImage = new Bitmap(1, 1);
 
             // эхний зургийг өгөгдлийн сангаас (guid-ээр) уншина
-            if (dtPhotos.Rows.Count > 0 && FormPlugin.conn_Orion != null && FormPlugin.conn_Orion.State == ConnectionState.Open)
+            if (dtPhotos.Rows.Count > 0)
             {
                 SqlCommand cmd = new SqlCommand("SELECT bin FROM product_photo WHERE guid = @guid", FormPlugin.conn_Orion);
                 cmd.Parameters.Add("@guid", SqlDbType.NVarChar, 50).Value = dtPhotos.Rows[0]["guid"].ToString();
@@ -120,8 +120,6 @@ namespace Sto_Order_Buy
                 catch { }
                 cmd.Dispose();
             }
-            lbSalePrice.Visible = is_show_price;
-            lbHyamdarsanPrice.Visible = is_show_price;
         }
 
         private void tbPartner_LinkClicked(Object sender, LinkLabelLinkClickedEventArgs e)

@@ -12,9 +12,9 @@ namespace Sto_Order_Buy
         {
             public void RunProcess(ref string errMsg, ref string errLog)
             {
-                PluginInterface.FormPlugin.SetProcessMsg(StatusMessage);
+                FormPlugin.SetProcessMsg(StatusMessage);
 
-                System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand("dbo.spAMAR_Buy_Confirm_Info", Owner.Conn);
+                SqlCommand cmd = new SqlCommand("dbo.spAMAR_Buy_Confirm_Info", Owner.Conn);
                 cmd.CommandType = CommandType.StoredProcedure;
                 cmd.Parameters.Add("@order_id", SqlDbType.Int).Value = Owner.order_id;
                 cmd.Parameters.Add("@partner_id_seller", SqlDbType.Int).Value = Owner.orion_partner_id_seller;
@@ -45,7 +45,7 @@ namespace Sto_Order_Buy
                     if (Owner.online_web_url != string.Empty)
                         Owner.InitQPay();
                 }
-                PluginInterface.FormPlugin.SetProcessMsg(SuccessMessage);
+                FormPlugin.SetProcessMsg(SuccessMessage);
             }
 
             public void OnSucceeded()

@@ -15,17 +15,17 @@ namespace DevExpress.Utils
 
     public class AppearanceObject
     {
-        Color back, back2, fore, border;
+        Color back, fore;
         Font font;
         public event EventHandler Changed;
         public AppearanceObject() { Options = new AppearanceOptions(); TextOptions = new TextOptions(this); }
         public AppearanceOptions Options { get; private set; }
         public TextOptions TextOptions { get; private set; }
-        public Color BackColor { get { return back; } set { back = value; Options.UseBackColor = true; OnChanged(); } }
-        public Color BackColor2 { get { return back2; } set { back2 = value; OnChanged(); } }
-        public Color ForeColor { get { return fore; } set { fore = value; Options.UseForeColor = true; OnChanged(); } }
-        public Color BorderColor { get { return border; } set { border = value; Options.UseBorderColor = true; OnChanged(); } }
-        public Font Font { get { return font; } set { font = value; Options.UseFont = true; OnChanged(); } }
+        public Color BackColor { get { return back; } set { back = value; OnChanged(); } }
+        public Color BackColor2 { get; set; }
+        public Color ForeColor { get { return fore; } set { fore = value; OnChanged(); } }
+        public Color BorderColor { get; set; }
+        public Font Font { get { return font; } set { font = value; OnChanged(); } }
         internal void OnChanged() { if (Changed != null) Changed(this, EventArgs.Empty); }
 
         public void FillRectangle(GraphicsCache cache, Rectangle r)
@@ -47,11 +47,6 @@ namespace DevExpress.Utils
             if (!back.IsEmpty) c.BackColor = back;
             if (!fore.IsEmpty) c.ForeColor = fore;
             if (font != null) c.Font = font;
-        }
-
-        internal ContentAlignment Align(ContentAlignment near)
-        {
-            return TextOptions.HAlignment == HorzAlignment.Center ? ContentAlignment.MiddleCenter : near;
         }
     }
 

@@ -47,7 +47,7 @@ namespace DevExpress.XtraEditors
         public LabelControl()
         {
             Appearance = new AppearanceObject();
-            Appearance.Changed += (s, e) => { Appearance.ApplyTo(this); TextAlign = Appearance.Align(ContentAlignment.TopLeft); Invalidate(); };
+            Appearance.Changed += (s, e) => { Appearance.ApplyTo(this); TextAlign = Appearance.TextOptions.HAlignment == HorzAlignment.Center ? ContentAlignment.MiddleCenter : ContentAlignment.TopLeft; Invalidate(); };
         }
         public AppearanceObject Appearance { get; private set; }
         public LabelAutoSizeMode AutoSizeMode { get { return mode; } set { mode = value; Fit(); } }

@@ -41,7 +41,7 @@ namespace DevExpress.XtraEditors
     public class LabelControl : Label
     {
         const TextFormatFlags Flags = TextFormatFlags.NoPadding | TextFormatFlags.NoPrefix;
-        static readonly Regex HtmlTag = new Regex(@"<(/?)(\w+)([^>]*)>");
+        static readonly Regex HtmlTag = new Regex("<[^>]*>");
         LabelAutoSizeMode mode;
 
         public LabelControl()
@@ -52,24 +52,19 @@ namespace DevExpress.XtraEditors
         public AppearanceObject Appearance { get; private set; }
         public LabelAutoSizeMode AutoSizeMode { get { return mode; } set { mode = value; Fit(); } }
 
-        // Simple HTML (<b>, <span style="font-weight:bold; color:Red">, entities) as runs of text.
+        // Simple HTML (<span style="font-weight:bold; color:Red">…</span>, entities) as runs of text; a closing tag ends the style.
         static List<Tuple<string, bool, Color>> Runs(string s)
         {
             var runs = new List<Tuple<string, bool, Color>>();
-            var stack = new Stack<Tuple<bool, Color>>();
             bool b = false; Color c = Color.Empty; int pos = 0;
-            s = s ?? "";
             foreach (Match m in HtmlTag.Matches(s))
             {
                 if (m.Index > pos) runs.Add(Tuple.Create(WebUtility.HtmlDecode(s.Substring(pos, m.Index - pos)), b, c));
                 pos = m.Index + m.Length;
-                if (m.Groups[1].Value == "/") { if (stack.Count > 0) { var t = stack.Pop(); b = t.Item1; c = t.Item2; } continue; }
-                string tag = m.Groups[2].Value.ToLower(), a = m.Groups[3].Value.Replace(" ", "").ToLower();
-                if (tag == "br") { runs.Add(Tuple.Create("\n", b, c)); continue; }
-                stack.Push(Tuple.Create(b, c));
-                if (tag == "b" || a.Contains("font-weight:bold")) b = true;
-                var cm = Regex.Match(a, @"(?<!-)color:([#\w]+)");
-                if (cm.Success) c = ColorTranslator.FromHtml(cm.Groups[1].Value);
+                string a = m.Value.Replace(" ", "").ToLower();
+                b = a.Contains("font-weight:bold");
+                var cm = Regex.Match(a, @"color:([#\w]+)");
+                c = cm.Success ? ColorTranslator.FromHtml(cm.Groups[1].Value) : Color.Empty;
             }
             if (pos < s.Length) runs.Add(Tuple.Create(WebUtility.HtmlDecode(s.Substring(pos)), b, c));
             return runs;
@@ -136,7 +131,6 @@ namespace DevExpress.XtraEditors
     {
         object editValue;
         bool setting;
-        string tip;
 
         public TextEdit()
         {
@@ -177,7 +171,7 @@ namespace DevExpress.XtraEditors
             set { if (Properties == null) base.BackColor = value; else Properties.Appearance.BackColor = value; }
         }
 
-        public string ToolTip { get { return tip; } set { tip = value; Tips.Tip.SetToolTip(this, value); } }
+        public string ToolTip { get { return Tips.Tip.GetToolTip(this); } set { Tips.Tip.SetToolTip(this, value); } }
 
         void ApplyProperties()
         {
@@ -329,7 +323,6 @@ namespace DevExpress.XtraEditors
     {
         BorderStyles style;
         ImageLocation location;
-        string tip;
 
         public SimpleButton()
         {
@@ -339,7 +332,7 @@ namespace DevExpress.XtraEditors
         }
         public AppearanceObject Appearance { get; private set; }
         public UserLookAndFeel LookAndFeel { get; private set; }
-        public string ToolTip { get { return tip; } set { tip = value; Tips.Tip.SetToolTip(this, value); } }
+        public string ToolTip { get { return Tips.Tip.GetToolTip(this); } set { Tips.Tip.SetToolTip(this, value); } }
 
         public BorderStyles ButtonStyle
         {
@@ -445,17 +438,13 @@ namespace DevExpress.XtraEditors.Controls
 
     public class EditorButton
     {
-        public EditorButton(ButtonPredefines kind) { Kind = kind; }
-        public ButtonPredefines Kind { get; private set; }
+        public EditorButton(ButtonPredefines kind) { }
     }
 
     public class LookUpColumnInfo
     {
-        public LookUpColumnInfo(string fieldName, string caption) { FieldName = fieldName; Caption = caption; }
-        public LookUpColumnInfo(string fieldName, int width, string caption) : this(fieldName, caption) { Width = width; }
-        public string FieldName { get; private set; }
-        public string Caption { get; private set; }
-        public int Width { get; private set; }
+        public LookUpColumnInfo(string fieldName, string caption) { }
+        public LookUpColumnInfo(string fieldName, int width, string caption) { }
     }
 }
 

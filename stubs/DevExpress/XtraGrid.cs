@@ -48,7 +48,7 @@ namespace DevExpress.XtraGrid
                 dataSource = value;
                 var t = value as DataTable;
                 data = t == null ? null : new DataView(t);
-                if (view != null) view.Bind(); else base.DataSource = data;
+                if (view != null) view.Bind();
             }
         }
         internal void SetRows() { base.DataSource = data; }
@@ -122,13 +122,7 @@ namespace DevExpress.XtraGrid
 
     public class GridColumnSummaryItem : GridSummaryItem
     {
-        public GridColumnSummaryItem(DevExpress.Data.SummaryItemType summaryType, string fieldName, string displayFormat)
-        {
-            SummaryType = summaryType; FieldName = fieldName; DisplayFormat = displayFormat;
-        }
-        public DevExpress.Data.SummaryItemType SummaryType { get; private set; }
-        public string FieldName { get; private set; }
-        public string DisplayFormat { get; private set; }
+        public GridColumnSummaryItem(DevExpress.Data.SummaryItemType summaryType, string fieldName, string displayFormat) { }
     }
 }
 
@@ -181,7 +175,6 @@ namespace DevExpress.XtraGrid.Columns
         public void AddRange(GridColumn[] columns) { foreach (var c in columns) Items.Add(c); view.Apply(); }
         public GridColumn ColumnByFieldName(string fieldName) { return this.FirstOrDefault(c => c.FieldName == fieldName); }
         protected override void InsertItem(int index, GridColumn item) { base.InsertItem(index, item); view.Apply(); }
-        protected override void RemoveItem(int index) { base.RemoveItem(index); view.Apply(); }
         protected override void ClearItems() { base.ClearItems(); view.Apply(); }
     }
 }
@@ -253,7 +246,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
     public class GridOptionsBehavior
     {
-        public GridOptionsBehavior() { Editable = true; AutoPopulateColumns = true; }
+        public GridOptionsBehavior() { Editable = true; }
         public bool Editable { get; set; }
         public bool AutoPopulateColumns { get; set; }
     }
@@ -434,10 +427,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             try
             {
                 grid.Columns.Clear();
-                var cols = Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList();
-                if (Columns.Count == 0 && OptionsBehavior.AutoPopulateColumns && Data != null)
-                    foreach (DataColumn dc in Data.Table.Columns) cols.Add(new GridColumn { FieldName = dc.ColumnName, Caption = dc.ColumnName, Visible = true });
-                foreach (var c in cols)
+                foreach (var c in Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex))
                 {
                     var dgc = new DataGridViewTextBoxColumn
                     {

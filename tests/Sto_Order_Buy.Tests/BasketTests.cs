@@ -32,9 +32,10 @@ namespace Sto_Order_Buy.Tests
         }
 
         // runs step on the basket once it has loaded, while ShowDialog holds the UI thread
+        static Timer basket;
         static void InBasket(Action<FBasket> step)
         {
-            Timer t = new Timer { Interval = 100 };
+            Timer t = basket = new Timer { Interval = 100 };
             t.Tick += delegate
             {
                 FBasket b = Application.OpenForms.OfType<FBasket>().FirstOrDefault();
@@ -47,7 +48,7 @@ namespace Sto_Order_Buy.Tests
             t.Start();
         }
 
-        static void InConfirm(Action<FConfirmOrder> step)
+        static Timer InConfirm(Action<FConfirmOrder> step)
         {
             Timer t = new Timer { Interval = 200 };
             t.Tick += delegate
@@ -58,6 +59,7 @@ namespace Sto_Order_Buy.Tests
                 step(f);
             };
             t.Start();
+            return t;
         }
 
         static _ProductCellLong[] Lines(FBasket b)
@@ -73,6 +75,8 @@ namespace Sto_Order_Buy.Tests
         {
             failed = null;
             Call(main, "basket_picture_Click", main, EventArgs.Empty);
+            if (basket != null) basket.Dispose();
+            basket = null;
             if (failed != null) throw failed;
         }
 
@@ -273,8 +277,9 @@ namespace Sto_Order_Buy.Tests
                     {
                         if (later != "") Scalar(later);
                         Messages.Clear();
-                        InConfirm(f => { Messages.Add("FConfirmOrder"); f.DialogResult = DialogResult.Cancel; });
+                        Timer confirm = InConfirm(f => { Messages.Add("FConfirmOrder"); f.DialogResult = DialogResult.Cancel; });
                         Call(b, "btPay_Click", b, EventArgs.Empty);
+                        confirm.Dispose();
                         msg = string.Join(";", Messages);
                     });
                     Open(main);

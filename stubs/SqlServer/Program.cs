@@ -99,7 +99,7 @@ static class Program
     static void Rpc(Tds w, Tsql db, byte[] p) => Run(w, db, true, c =>
     {
         int i = Hdr(p); string name; int len = BitConverter.ToUInt16(p, i); i += 2;
-        if (len == 0xFFFF) { int id = BitConverter.ToUInt16(p, i); i += 2; name = id == 10 ? "sp_executesql" : "#" + id; }
+        if (len == 0xFFFF) { i += 2; name = "sp_executesql"; } // the only procedure id Mono sends
         else { name = Encoding.Unicode.GetString(p, i, len * 2); i += len * 2; }
         i += 2;
         var args = new List<(string, object)>();
@@ -108,8 +108,8 @@ static class Program
             int nl = p[i++]; string pn = nl > 0 ? Encoding.Unicode.GetString(p, i, nl * 2) : null; i += nl * 2 + 1;
             args.Add((pn, Value(p, ref i)));
         }
-        if (!name.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase)) { c.Status = db.CallProc(name, args, c.Out); return; }
-        foreach (var (n, v) in args.Skip(2)) Tsql.Param(c, n, v);
+        if (name != "sp_executesql") { db.CallProc(name, args, c.Out); return; }
+        foreach (var (n, v) in args.Skip(2)) c.V[n] = Tsql.Native(v);
         db.RunBatch((string)args[0].Item2, c);
     });
 
@@ -128,7 +128,7 @@ static class Program
             var m = new Tds(); m.I32(50000); m.U8(1); m.U8(16); m.U16(err.Message.Length); m.Str(err.Message); m.BVar(""); m.BVar(""); m.I32(1);
             w.U8(0xAA); w.U16((int)m.B.Length); w.Raw(m.B.ToArray());
         }
-        if (proc) { w.U8(0x79); w.I32(c.Status); }
+        if (proc) { w.U8(0x79); w.I32(0); }
         w.Done(proc ? 0xFE : 0xFD, err != null ? 2 : 0, 0);
     }
 
@@ -138,40 +138,28 @@ static class Program
         int t = p[i++];
         switch (t)
         {
-            case 0x26: case 0x68: case 0x6D: case 0x6F: case 0x6E:
+            case 0x26: case 0x68: case 0x6F: // int, bit, datetime
                 {
                     i++; int l = p[i++]; int at = i; i += l;
                     if (l == 0) return null;
                     return t switch
                     {
-                        0x26 => l == 1 ? p[at] : l == 2 ? BitConverter.ToInt16(p, at) : l == 4 ? (object)BitConverter.ToInt32(p, at) : BitConverter.ToInt64(p, at),
+                        0x26 => BitConverter.ToInt32(p, at),
                         0x68 => p[at] != 0,
-                        0x6D => l == 4 ? BitConverter.ToSingle(p, at) : BitConverter.ToDouble(p, at),
-                        0x6E => (l == 4 ? BitConverter.ToInt32(p, at) : (long)BitConverter.ToInt32(p, at) << 32 | BitConverter.ToUInt32(p, at + 4)) / 10000m,
-                        _ => l == 4 ? new DateTime(1900, 1, 1).AddDays(BitConverter.ToUInt16(p, at)).AddMinutes(BitConverter.ToUInt16(p, at + 2))
-                            : new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(p, at)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(p, at + 4) / 0.3))
+                        _ => new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(p, at)).AddMilliseconds(Math.Round(BitConverter.ToUInt32(p, at + 4) / 0.3))
                     };
                 }
-            case 0x6A: case 0x6C:
+            case 0x6C: // decimal
                 {
                     int scale = p[i + 2]; i += 3; int l = p[i++]; int at = i; i += l;
                     if (l == 0) return null;
                     var v = new BigInteger(p.AsSpan(at + 1, l - 1), isUnsigned: true);
                     return (decimal)v / (decimal)BigInteger.Pow(10, scale) * (p[at] == 0 ? -1 : 1);
                 }
-            case 0x28: case 0x2A:
-                {
-                    int scale = t == 0x2A ? p[i++] : 0; int l = p[i++]; int at = i; i += l;
-                    if (l == 0) return null;
-                    var date = new DateTime(1, 1, 1).AddDays(p[at + l - 3] | p[at + l - 2] << 8 | p[at + l - 1] << 16);
-                    if (t == 0x28) return date;
-                    var buf = new byte[8]; Array.Copy(p, at, buf, 0, l - 3);
-                    return date.AddTicks((long)(BitConverter.ToInt64(buf) * Math.Pow(10, 7 - scale)));
-                }
-            case 0xE7: case 0xEF: case 0xA7: case 0xAF: case 0xA5: case 0xAD:
+            case 0xE7: case 0xA7: case 0xA5: // nvarchar, varchar, varbinary
                 {
                     int max = BitConverter.ToUInt16(p, i); i += 2;
-                    if (t != 0xA5 && t != 0xAD) i += 5;
+                    if (t != 0xA5) i += 5;
                     byte[] b;
                     if (max == 0xFFFF)
                     {
@@ -187,7 +175,7 @@ static class Program
                         if (l == 0xFFFF) return null;
                         b = p[i..(i + l)]; i += l;
                     }
-                    return t is 0xE7 or 0xEF ? Encoding.Unicode.GetString(b) : t is 0xA7 or 0xAF ? Encoding.Latin1.GetString(b) : b;
+                    return t == 0xE7 ? Encoding.Unicode.GetString(b) : t == 0xA7 ? Encoding.Latin1.GetString(b) : b;
                 }
             default: throw new Exception($"Parameter type 0x{t:X2} is not supported by this stand-in.");
         }
@@ -225,9 +213,7 @@ class Tds
             switch (r.Kinds[k])
             {
                 case "int": Raw(0x26, 4); break;
-                case "bigint": Raw(0x26, 8); break;
                 case "bit": Raw(0x68, 1); break;
-                case "float": Raw(0x6D, 8); break;
                 case "datetime": Raw(0x6F, 8); break;
                 case "nvarchar": U8(0xE7); U16(0xFFFF); Raw(0x09, 0x04, 0xD0, 0x00, 0x34); break;
                 case "varbinary": U8(0xA5); U16(0xFFFF); break;
@@ -252,9 +238,7 @@ class Tds
                 switch (v)
                 {
                     case int n: U8(4); I32(n); break;
-                    case long n: U8(8); Raw(BitConverter.GetBytes(n)); break;
                     case bool n: U8(1); U8(n ? 1 : 0); break;
-                    case double n: U8(8); Raw(BitConverter.GetBytes(n)); break;
                     case DateTime d:
                         U8(8); I32((d.Date - new DateTime(1900, 1, 1)).Days); Raw(BitConverter.GetBytes((uint)Math.Round(d.TimeOfDay.TotalMilliseconds * 0.3)));
                         break;

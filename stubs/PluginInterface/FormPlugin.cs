@@ -73,7 +73,6 @@ namespace PluginInterface
                         cmd.CommandType = cmdType;
                         cmd.Parameters.AddRange(ps);
                         FillTable(ds, cmd, tableName);
-                        cmd.Parameters.Clear();
                     }
                     return true;
                 }
@@ -152,7 +151,7 @@ namespace PluginInterface
         }
 
         // loading window; synchronous, the process runs on the calling thread
-        public static void ShowLoading(FLoadingForm.TheProcess process, FLoadingForm.TheActionIfSucceed ifSucceed = null, string message = null)
+        public static void ShowLoading(FLoadingForm.TheProcess process, FLoadingForm.TheActionIfSucceed ifSucceed, string message)
         {
             Run(delegate
             {
@@ -160,11 +159,6 @@ namespace PluginInterface
                 process(ref errMsg, ref errLog);
                 return string.IsNullOrEmpty(errMsg) ? errLog : errMsg;
             }, ifSucceed, message);
-        }
-
-        public static void ShowLoading(FLoadingForm.TheProcess process, string message)
-        {
-            ShowLoading(process, null, message);
         }
 
         public static void ShowLoading(Action process, FLoadingForm.TheActionIfSucceed ifSucceed = null, string message = null)
@@ -253,7 +247,7 @@ namespace PluginInterface
 
         public static bool OpenConnOrion()
         {
-            string err = conn_Orion == null ? "Orion connection is not configured" : OpenConn(conn_Orion);
+            string err = OpenConn(conn_Orion);
             if (err != null)
             {
                 SetOrShowErrMsg(err);
@@ -263,7 +257,7 @@ namespace PluginInterface
 
         public static bool OpenConnOrion_2()
         {
-            return conn_Orion_2 != null && OpenConn(conn_Orion_2) == null;
+            return OpenConn(conn_Orion_2) == null;
         }
 
         public static SqlConnection ConnectToOnlineDB(string url, string password, bool b)

@@ -1,6 +1,5 @@
 // Stand-in for the Orion host's shared helpers (PluginInterface._static, not available here): images and grid click check.
 using System.Drawing;
-using System.Globalization;
 using System.Resources;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Grid;
@@ -22,11 +21,6 @@ namespace PluginInterface
             private static readonly string[] names = { "image_browse_new", "image_shaahgui", "ArrowLeft", "ArrowRight", "clsClose", "corner_grip" };
 
             public override object GetObject(string name)
-            {
-                return GetObject(name, null);
-            }
-
-            public override object GetObject(string name, CultureInfo culture)
             {
                 return System.Array.IndexOf(names, name) < 0 ? null : new Bitmap(16, 16);
             }

@@ -14,25 +14,12 @@ namespace Sto_Order_Buy
             {
                 FormPlugin.SetProcessMsg(StatusMessage);
 
-                SqlCommand cmd = new SqlCommand("dbo.spAMAR_Buy_Confirm_Info", Owner.Conn);
-                cmd.CommandType = CommandType.StoredProcedure;
-                cmd.Parameters.Add("@order_id", SqlDbType.Int).Value = Owner.order_id;
-                cmd.Parameters.Add("@partner_id_seller", SqlDbType.Int).Value = Owner.orion_partner_id_seller;
-                try
-                {
-                    using (SqlDataAdapter da = new SqlDataAdapter(cmd))
-                        da.Fill(Results, Owner.tMerchant);
-                }
-                catch (Exception ex)
+                FormPlugin.DBRes.AddParam(new SqlParameter("@order_id", SqlDbType.Int)).Value = Owner.order_id;
+                FormPlugin.DBRes.AddParam(new SqlParameter("@partner_id_seller", SqlDbType.Int)).Value = Owner.orion_partner_id_seller;
+                if (!FormPlugin.DBRes.Fill(Results, "dbo.spAMAR_Buy_Confirm_Info", Owner.tMerchant, CommandType.StoredProcedure, false, Owner.Conn, null))
                 {
                     errMsg = "Нийлүүлэгчийн мэдээлэл уншихад алдаа гарлаа";
-                    errLog = ex.Message;
                     return;
-                }
-                finally
-                {
-                    cmd.Parameters.Clear();
-                    cmd.Dispose();
                 }
 
                 if (Results.Tables[Owner.tMerchant].Rows.Count > 0)

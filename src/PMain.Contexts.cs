@@ -13,7 +13,7 @@ namespace Sto_Order_Buy
         {
             public void LoadProducts()
             {
-                if (!FormPlugin.NULL.Contains(owner.luePartner.ChosenValue))
+                if (!FormPlugin.NULL.Contains(owner.luePartner.ChosenValue) && Convert.ToInt32(owner.luePartner.ChosenValue) > -1)
                 {
                     owner.FilterProdData(is_partner_category_change);
                 }

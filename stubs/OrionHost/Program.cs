@@ -24,7 +24,7 @@ namespace OrionHost
                 MessageBox.Show(ex.Message);
                 return;
             }
-            Application.Run(main);
+            main.ShowDialog();
         }
 
         // as the host does after login: settings, connections, then the plug-in's main form with its Conn open

@@ -166,6 +166,9 @@ namespace Sto_Order_Buy.Tests
                 Assert.Equal(new[] { "P2-004" }, Shown(main));
                 Search(main, "");
                 Assert.Equal(4, Shown(main).Length);
+                Choose(main, -1);
+                Search(main, "0000012");
+                Assert.Equal(new[] { "P1-003", "P1-004", "P2-003", "P2-004" }, Shown(main).OrderBy(x => x).ToArray());
                 main.Close();
             });
         }

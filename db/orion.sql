@@ -309,7 +309,7 @@ CREATE PROCEDURE dbo.spAMAR_w_Promotion @adver_kind nvarchar(50), @auth_registra
     @is_db_online bit, @i_warehouse_id int, @nReclamId int = NULL
 AS
 BEGIN
-    SELECT r.reclam_id AS adis_id, r.image_path AS path, r.partner_id AS product_id, CAST(r.partner_id AS nvarchar(50)) AS branch_code,
+    SELECT r.reclam_id AS adis_id, r.image_path AS path, CAST(NULL AS int) AS product_id, CAST(r.partner_id AS nvarchar(50)) AS branch_code,
         r.start_date AS now_date, CAST(r.order_seq AS decimal(18,2)) AS order_seq, r.title AS product_name, r.partner_id AS orion_partner_id
     FROM reclam r
     WHERE r.adver_kind = @adver_kind AND (@nReclamId IS NULL OR r.reclam_id = @nReclamId)

@@ -43,6 +43,7 @@ namespace Sto_Order_Buy
         private int cur_chosen_category_id = -1;
         #region Image
         private Image _background;
+        private Image _nextBackground; // loaded by _workerLoadZurag, shown from its RunWorkerCompleted on the UI thread
         #endregion
         private string reclam_chosen_id = string.Empty;
         private int intImageCount = -1;
@@ -1137,16 +1138,16 @@ namespace Sto_Order_Buy
                 return;
             }
             strIsOrionInt = "Reclam_" + _drPromo["adis_id"].ToString() + "_" + _drPromo["product_id"].ToString() + "_" + _drPromo["branch_code"].ToString() + "_" + string.Format("{0:yy-MM-dd HH;mm;ss}", _drPromo["now_date"]) + extMeta;
-            if (_background != null)
+            if (_nextBackground != null)
             {
-                _background.Dispose();
-                _background = null;
+                _nextBackground.Dispose();
+                _nextBackground = null;
             }
             if (File.Exists(Application.StartupPath + @"\Image\" + strIsOrionInt))
             {
                 try
                 {
-                    _background = Image.FromFile(Application.StartupPath + @"\Image\" + strIsOrionInt);
+                    _nextBackground = Image.FromFile(Application.StartupPath + @"\Image\" + strIsOrionInt);
                 }
                 catch (IOException ex)
                 {
@@ -1164,11 +1165,14 @@ namespace Sto_Order_Buy
                         file = _myWebResponse.GetResponseStream();
                         using (file)
                         {
-                            _background = Image.FromStream(file);
-
-                            if (_background != null)
+                            using (Image fileImage = Image.FromStream(file))
                             {
-                                _background = HandleResizeImg(_background, Convert.ToDouble(pnlReclamImg.Height), Convert.ToDouble(pnlReclamImg.Width));
+                                _nextBackground = new Bitmap(fileImage);
+                            }
+
+                            if (_nextBackground != null)
+                            {
+                                _nextBackground = HandleResizeImg(_nextBackground, Convert.ToDouble(pnlReclamImg.Height), Convert.ToDouble(pnlReclamImg.Width));
                             }
                         }
                     }
@@ -1182,15 +1186,15 @@ namespace Sto_Order_Buy
                 {
                     if (extMeta == ".jpg" || extMeta == ".jpeg")
                     {
-                        _background.Save(Application.StartupPath + @"\Image\" + strIsOrionInt, ImageFormat.Jpeg);
+                        _nextBackground.Save(Application.StartupPath + @"\Image\" + strIsOrionInt, ImageFormat.Jpeg);
                     }
                     if (extMeta == ".png")
                     {
-                        _background.Save(Application.StartupPath + @"\Image\" + strIsOrionInt, ImageFormat.Png);
+                        _nextBackground.Save(Application.StartupPath + @"\Image\" + strIsOrionInt, ImageFormat.Png);
                     }
                     if (extMeta == ".bmp")
                     {
-                        _background.Save(Application.StartupPath + @"\Image\" + strIsOrionInt, ImageFormat.Bmp);
+                        _nextBackground.Save(Application.StartupPath + @"\Image\" + strIsOrionInt, ImageFormat.Bmp);
                     }
                 }
                 catch (IOException ex)
@@ -1201,6 +1205,16 @@ namespace Sto_Order_Buy
         }
         private void _workerLoadZurag_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
+            if (_nextBackground != null)
+            {
+                if (_background != null)
+                {
+                    _background.Dispose();
+                }
+                _background = _nextBackground;
+                _nextBackground = null;
+            }
+
             if (reclam_chosen_id != string.Empty)
             {
                 return;
@@ -1331,7 +1345,7 @@ namespace Sto_Order_Buy
         private void ShowReclam(object sender, EventArgs e)
         {
             DataRow dr = DS.Tables[dtReclamNameInDS].Rows[intChosenImageIndex];
-            int partner_id = Convert.ToInt32(dr["product_id"]);
+            int partner_id = Convert.ToInt32(dr["branch_code"]);
             string product_name = string.Empty;
             if (!FormPlugin.NULL.Contains(dr["product_name"]))
             {
@@ -1508,7 +1522,10 @@ namespace Sto_Order_Buy
             FormPlugin.SetProcessMsg(ResourceStrings.co(929540914));
             ChosenPartnerId_changed_onChosenBasket();
             FormPlugin.SetProcessMsg(ResourceStrings.co(929540795));
-            UpdateSuppData();
+            if (!UpdateSuppData())
+            {
+                return;
+            }
             FormPlugin.SetProcessMsg(ResourceStrings.co(929540818));
             reclamPanel._DatabaseName = Conn.Database;
             reclamPanel.conn_Orion = FormPlugin.conn_Orion;
@@ -1562,7 +1579,7 @@ namespace Sto_Order_Buy
                 }
                 else
                 {
-                    luePartner.ChosenValue = Convert.ToInt32(DS.Tables[dtSuppNameInDS].Rows[1]["branch_code"]);
+                    luePartner.ChosenValue = Convert.ToInt32(DS.Tables[dtSuppNameInDS].Rows[DS.Tables[dtSuppNameInDS].Rows.Count > 1 ? 1 : 0]["branch_code"]);
                 }
             }
             if (my_orion_order_id > -1)

@@ -131,14 +131,14 @@ namespace Sto_Order_Buy
 
             pNavigation.Text = "мэдээлэл байхгүй байна.";
 
-            pageIndex = 1;
-            pageStart = 1;
-
             if (!isLoading)
             {
                 ClearGrid();
                 ClearPageNavigation();
             }
+
+            pageIndex = 1;
+            pageStart = 1;
 
             if (dtProducts != null && dtProducts.Rows.Count > 0)
             {

@@ -26,6 +26,7 @@ namespace Sto_Order_Buy
         private PictureBox _pictureBoxtArrowRigth = null;
         public delegate void OnReclamClick(DataRow row_reclam);
         private Image _reclamImg = null;
+        private Image _nextReclamImg = null;//loaded by the worker, shown from RunWorkerCompleted on the UI thread
 
         private int _leftRightSpace = 10;//pixels
 
@@ -191,17 +192,17 @@ namespace Sto_Order_Buy
             }
             fileName = "new_reclam_" + row_reclam["id"].ToString() + "_" + row_reclam["assort_nomer"].ToString() + "_" + row_reclam["company_reg_no"].ToString() + "_" + string.Format("{0:yyyy-MM-dd_hh-mm-ss}", row_reclam["date_reclam_start"]) + extention;
 
-            if (_reclamImg != null)
+            if (_nextReclamImg != null)
             {
-                _reclamImg.Dispose();
-                _reclamImg = null;
+                _nextReclamImg.Dispose();
+                _nextReclamImg = null;
             }
 
             if (File.Exists(Application.StartupPath + @"\Images_cache\" + fileName))
             {
                 try
                 {
-                    _reclamImg = Image.FromFile(Application.StartupPath + @"\Images_cache\" + fileName);
+                    _nextReclamImg = Image.FromFile(Application.StartupPath + @"\Images_cache\" + fileName);
                 }
                 catch (IOException ex)
                 {
@@ -209,10 +210,10 @@ namespace Sto_Order_Buy
                     return;
                 }
 
-                if ((_reclamImg != null) && (_reclamImg.Height > _panelImageContainer.Height))
+                if ((_nextReclamImg != null) && (_nextReclamImg.Height > _panelImageContainer.Height))
                 {
-                    int imgResWidth = Convert.ToInt32((Convert.ToDouble(_reclamImg.Width) * (Convert.ToDouble(_panelImageContainer.Height) / Convert.ToDouble(_reclamImg.Height))));
-                    _reclamImg = Resiz(_reclamImg, _panelImageContainer.Height, imgResWidth);
+                    int imgResWidth = Convert.ToInt32((Convert.ToDouble(_nextReclamImg.Width) * (Convert.ToDouble(_panelImageContainer.Height) / Convert.ToDouble(_nextReclamImg.Height))));
+                    _nextReclamImg = Resiz(_nextReclamImg, _panelImageContainer.Height, imgResWidth);
                 }
             }
             else
@@ -224,11 +225,14 @@ namespace Sto_Order_Buy
                     {
                         using (Stream stream = response.GetResponseStream())
                         {
-                            _reclamImg = Image.FromStream(stream);
-                            if ((_reclamImg != null) && (_reclamImg.Height > _panelImageContainer.Height))
+                            using (Image streamImg = Image.FromStream(stream))
                             {
-                                int imgResWidth = Convert.ToInt32((Convert.ToDouble(_reclamImg.Width) * (Convert.ToDouble(_panelImageContainer.Height) / Convert.ToDouble(_reclamImg.Height))));
-                                _reclamImg = Resiz(_reclamImg, _panelImageContainer.Height, imgResWidth);
+                                _nextReclamImg = new Bitmap(streamImg);
+                            }
+                            if ((_nextReclamImg != null) && (_nextReclamImg.Height > _panelImageContainer.Height))
+                            {
+                                int imgResWidth = Convert.ToInt32((Convert.ToDouble(_nextReclamImg.Width) * (Convert.ToDouble(_panelImageContainer.Height) / Convert.ToDouble(_nextReclamImg.Height))));
+                                _nextReclamImg = Resiz(_nextReclamImg, _panelImageContainer.Height, imgResWidth);
                             }
                         }
                     }
@@ -246,17 +250,17 @@ namespace Sto_Order_Buy
                         {
                             if ((extention == ".jpg") || (extention == ".jpeg"))
                             {
-                                _reclamImg.Save(Application.StartupPath + @"\Images_cache\" + fileName, ImageFormat.Jpeg);
+                                _nextReclamImg.Save(Application.StartupPath + @"\Images_cache\" + fileName, ImageFormat.Jpeg);
                             }
 
                             if (extention == ".png")
                             {
-                                _reclamImg.Save(Application.StartupPath + @"\Images_cache\" + fileName, ImageFormat.Png);
+                                _nextReclamImg.Save(Application.StartupPath + @"\Images_cache\" + fileName, ImageFormat.Png);
                             }
 
                             if (extention == ".bmp")
                             {
-                                _reclamImg.Save(Application.StartupPath + @"\Images_cache\" + fileName, ImageFormat.Bmp);
+                                _nextReclamImg.Save(Application.StartupPath + @"\Images_cache\" + fileName, ImageFormat.Bmp);
                             }
                         }
                         catch (IOException ex)
@@ -270,6 +274,16 @@ namespace Sto_Order_Buy
 
         private void _reclamWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
+            if (_nextReclamImg != null)
+            {
+                if (_reclamImg != null)
+                {
+                    _reclamImg.Dispose();
+                }
+                _reclamImg = _nextReclamImg;
+                _nextReclamImg = null;
+            }
+
             if (_error_msg != string.Empty)
             {
                 return;

@@ -288,6 +288,7 @@ namespace Sto_Order_Buy.Tests
                 Assert.Equal("50,000₮-өөс дээш дүнтэй захиалга хийнэ үү!", pay("UPDATE sales_product SET preorder_qty = 1 WHERE product_net_id = 'P1-011'", ""));
                 Assert.Equal("Захиалгын тоо хэмжээ 0-ээс бага байхгүй ! ", pay("UPDATE sales_product SET preorder_qty = CASE WHEN product_net_id = 'P1-011' THEN 7 ELSE -1 END WHERE product_net_id IN ('P1-011', 'P1-001')", ""));
                 Assert.StartsWith("Сагс дотор 'Ус 1.5л' бараа сонгож авах хамгийн их тоо 20", pay("UPDATE sales_product SET preorder_qty = CASE WHEN product_net_id = 'P1-002' THEN 25 ELSE 1 END WHERE product_net_id IN ('P1-002', 'P1-001')", ""));
+                Assert.Equal("FConfirmOrder", pay("UPDATE sales_product SET preorder_qty = CASE WHEN product_net_id = 'P1-002' THEN 3 ELSE NULL END WHERE product_net_id IN ('P1-002', 'P1-001')", ""));
                 Assert.Equal("'Ус 1.5л' бараа одоогоор захиалах боломжгүй байна. Сагсаа засаад дахин оролдоно уу.",
                     pay("UPDATE sales_product SET preorder_qty = 3, inputon = '" + DateTime.Now.AddMinutes(-70).ToString("yyyy-MM-dd HH:mm:ss") + "' WHERE product_net_id = 'P1-002'",
                         "UPDATE product SET stat_code = 'OFF' WHERE net_id = 'P1-002'"));

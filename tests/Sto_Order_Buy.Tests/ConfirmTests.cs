@@ -174,6 +174,14 @@ namespace Sto_Order_Buy.Tests
                 Tick(f, "cbPayWithQPay", false);
                 Assert.Equal(FQPay_staffs.UQPay.QPay_Status.qp_cancelled, q.Current_Status);
                 Assert.False(q.Visible);
+                for (int i = 0; i < 2; i++)
+                {
+                    Tick(f, "cbPayWithQPay", true);
+                    Click(f, "btnRefreshQR");
+                    Assert.Equal(FQPay_staffs.UQPay.QPay_Status.qp_request_initailized, q.Current_Status);
+                    Tick(f, "cbPayWithQPay", false);
+                }
+                Assert.Equal(2, q.ds.Tables.Count);
             });
             Assert.Equal(1, Convert.ToInt32(Scalar("SELECT is_canceled FROM qpay_invoice")));
             Assert.Equal("BSK", Scalar("SELECT state_code FROM orders"));

@@ -164,6 +164,33 @@ namespace Sto_Order_Buy.Tests
         }
 
         [Fact]
+        public void Choosing_a_date_or_decimal_value_shows_its_text_in_a_comma_culture()
+        {
+            Ui(() =>
+            {
+                System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+                System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+                try
+                {
+                    foreach (object[] values in new[] { new object[] { new DateTime(2024, 1, 2), new DateTime(2024, 3, 4, 5, 6, 7) }, new object[] { 1.5m, 2.25m } })
+                    {
+                        OrionLUE l = new OrionLUE { ValueColumn = "v", DisplayColumn = "name" };
+                        DataTable dt = new DataTable();
+                        dt.Columns.Add("v", values[0].GetType());
+                        dt.Columns.Add("name");
+                        dt.Rows.Add(values[0], "first");
+                        dt.Rows.Add(values[1], "second");
+                        l.SetDatasourceFromOutside(dt);
+                        l.ChosenValue = values[1];
+                        Assert.Equal("second", l.TheTextEditor.Text);
+                        l.Dispose();
+                    }
+                }
+                finally { System.Threading.Thread.CurrentThread.CurrentCulture = culture; }
+            });
+        }
+
+        [Fact]
         public void Setting_DisplayText_focuses_the_row_with_that_text()
         {
             WithMain((main, partner, prod) =>

@@ -43,6 +43,23 @@ namespace Sto_Order_Buy.Tests
         }
 
         [Fact]
+        public void Opened_by_the_host_with_an_unknown_supplier_chooses_the_first()
+        {
+            StartDb("DELETE FROM partner WHERE partner_id = 2");
+            Ui(() =>
+            {
+                WatchMessageBoxes();
+                PMain main = OrionHost.Program.Start(port);
+                main.paramList = new object[] { 99 };
+                main.Show();
+                Assert.True(Until(() => FormPlugin.fLoadingForm == null && Tiles(main).Length > 0, 30000));
+                Assert.Equal(1, C<OrionLUE>(main, "luePartner").ChosenValue);
+                Assert.Empty(Messages);
+                main.Close();
+            });
+        }
+
+        [Fact]
         public void Open_reads_the_warehouse_shows_the_big_ad_and_the_AMAR_gate_stays()
         {
             StartDb();
@@ -98,6 +115,19 @@ namespace Sto_Order_Buy.Tests
                 ((Button)grid.Controls.Find("prevPageButton", true)[0]).PerformClick();
                 ((Button)grid.Controls.Find("prevPageButton", true)[0]).PerformClick();
                 Assert.Equal(20, Tiles(main).Length);
+                // reloaded while page 2 shows, its page numbers shifted to 2-11 (211 products): page 1 and numbers 1-10 only
+                _ProductGrid pGrid = (_ProductGrid)grid;
+                DataTable many = pGrid.dtProducts.Clone();
+                for (int i = 0; i < 211; i++) many.Rows.Add(pGrid.dtProducts.Rows[0].ItemArray)["group_num"] = "X" + i;
+                pGrid.ClearGrid();
+                pGrid.ClearPageNavigation();
+                pGrid.dtProducts = many;
+                pGrid.LoadThings(true);
+                ((Button)grid.Controls.Find("nextPageButton", true)[0]).PerformClick();
+                Assert.Equal("X20", Tiles(main)[0].group_num);
+                pGrid.LoadThings(true);
+                Assert.Equal(Enumerable.Range(0, 20).Select(i => "X" + i), Tiles(main).Select(t => t.group_num));
+                Assert.Equal(Enumerable.Range(1, 10).Select(i => "lbPageNunmber" + i), Field<Control>(pGrid, "paNavigationContainer").Controls.Cast<Control>().Where(c => c.Name.StartsWith("lbPage")).Select(c => c.Name).OrderBy(n => n.Length).ThenBy(n => n));
                 Choose(main, DBNull.Value);
                 Assert.True(C<Control>(main, "reclamPanel").Visible);
                 Assert.False(C<Control>(main, "pnlCateg").Visible);

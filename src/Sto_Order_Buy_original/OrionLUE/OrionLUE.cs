@@ -473,7 +473,7 @@ namespace Sto_Order_Buy
                     }
                     else
                     {
-                        rows = dt.Select(ValueColumn + " = " + value.ToString());
+                        rows = dt.Select(ValueColumn + " = " + (value is DateTime ? "#" + ((DateTime)value).ToString(System.Globalization.CultureInfo.InvariantCulture) + "#" : Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture)));
                     }
                 }
                 if (rows != null && rows.Length > 0)

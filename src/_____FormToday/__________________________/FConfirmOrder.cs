@@ -209,19 +209,19 @@ namespace Sto_Order_Buy
                 //Fill default order info
                 PluginInterface.FormPlugin.DBRes.Fill(ds, ResourceStrings.co(929553984), tOrderInfo);
 
-                if(ds.Tables[tOrderInfo].Rows[0][ResourceStrings.co(929553902)].ToString().Trim() != string.Empty)
+                if(ds.Tables[tOrderInfo].Rows.Count > 0 && ds.Tables[tOrderInfo].Rows[0][ResourceStrings.co(929553902)].ToString().Trim() != string.Empty)
                 {
                     this.tbOptionBankAccountInput.Text=ds.Tables[tOrderInfo].Rows[0][ResourceStrings.co(929553902)].ToString().Trim();
                 }
-                if(ds.Tables[tOrderInfo].Rows[0][ResourceStrings.co(929553884)].ToString().Trim() != string.Empty)
+                if(ds.Tables[tOrderInfo].Rows.Count > 0 && ds.Tables[tOrderInfo].Rows[0][ResourceStrings.co(929553884)].ToString().Trim() != string.Empty)
                 {
                     this.tbOptionBankNameInput.Text=ds.Tables[tOrderInfo].Rows[0][ResourceStrings.co(929553884)].ToString().Trim();
                 }
-                if(ds.Tables[tOrderInfo].Rows[0][ResourceStrings.co(929553866)].ToString().Trim() != string.Empty)
+                if(ds.Tables[tOrderInfo].Rows.Count > 0 && ds.Tables[tOrderInfo].Rows[0][ResourceStrings.co(929553866)].ToString().Trim() != string.Empty)
                 {
                     this.tbOptionMessageInput.Text=ds.Tables[tOrderInfo].Rows[0][ResourceStrings.co(929553866)].ToString().Trim();
                 }
-                if(ds.Tables[tOrderInfo].Rows[0][ResourceStrings.co(929553701)].ToString().Trim() != string.Empty)
+                if(ds.Tables[tOrderInfo].Rows.Count > 0 && ds.Tables[tOrderInfo].Rows[0][ResourceStrings.co(929553701)].ToString().Trim() != string.Empty)
                 {
                     this.tbOptionBankAccountHolderInput.Text=ds.Tables[tOrderInfo].Rows[0][ResourceStrings.co(929553701)].ToString().Trim();
                 }
@@ -643,8 +643,6 @@ namespace Sto_Order_Buy
                     return;
                 }
 
-                this.uQPay1.Visible = true;
-                this.btnRefreshQR.Visible = false;
                 this.tbTuluhDun.Select();
                 this.tbTuluhDun.SelectAll();
                 System.Threading.Thread.Sleep(100);
@@ -667,8 +665,11 @@ namespace Sto_Order_Buy
                         return;
                     }
                 }
+                this.uQPay1.Visible = true;
+                this.btnRefreshQR.Visible = false;
                 this.tbInputMessage.Visible = false;
                 
+                this.uQPay1.ds.Tables.Clear();
                 this.uQPay1.ds.Tables.Add(ds.Tables[tQPayBranch].Copy());
                 this.uQPay1.ds.Tables[0].TableName = uQPay1.tMerchant;
                 this.uQPay1.ds.Tables.Add(ds.Tables[tQPayBranch_Merchants].Copy());

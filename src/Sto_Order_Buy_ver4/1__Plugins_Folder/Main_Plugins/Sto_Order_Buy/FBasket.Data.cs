@@ -99,7 +99,7 @@ namespace Sto_Order_Buy
                         str_err += "'" + dr["product_name"].ToString().Trim() + "' бараа одоогоор захиалах боломжгүй байна. ";
                     }
                     else if (!FormPlugin.NULL.Contains(c["max_order_qty"]) && Convert.ToDecimal(c["max_order_qty"]) > 0
-                        && Convert.ToDecimal(c["preorder_qty"]) > Convert.ToDecimal(c["max_order_qty"]))
+                        && !FormPlugin.NULL.Contains(c["preorder_qty"]) && Convert.ToDecimal(c["preorder_qty"]) > Convert.ToDecimal(c["max_order_qty"]))
                     {
                         str_err += "'" + dr["product_name"].ToString().Trim() + "' барааны үлдэгдэл " + string.Format("{0:N0}", c["max_order_qty"]) + " байна. ";
                     }

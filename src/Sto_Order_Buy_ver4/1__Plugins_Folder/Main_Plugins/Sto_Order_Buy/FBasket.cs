@@ -346,7 +346,7 @@ namespace Sto_Order_Buy
             {
                 if (!IsNullValue(dr["max_order_qty"]))
                 {
-                    if (Convert.ToDecimal(dr["max_order_qty"]) > 0 && Convert.ToDecimal(dr["preorder_qty"]) > Convert.ToDecimal(dr["max_order_qty"]))
+                    if (Convert.ToDecimal(dr["max_order_qty"]) > 0 && !IsNullValue(dr["preorder_qty"]) && Convert.ToDecimal(dr["preorder_qty"]) > Convert.ToDecimal(dr["max_order_qty"]))
                     {
                         FormPlugin.SetOrShowErrMsg("Сагс дотор '" + dr["product_name"].ToString() + "' бараа сонгож авах хамгийн их тоо " + string.Format("{0:N0}", dr["max_order_qty"]) + " байна ! Тоог засаад дахин оролдоно уу.");
                         return;

@@ -48,11 +48,8 @@ namespace Sto_Order_Buy.Tests
             StartDb("DELETE FROM partner WHERE partner_id = 2");
             Ui(() =>
             {
-                WatchMessageBoxes();
-                PMain main = OrionHost.Program.Start(port);
-                main.paramList = new object[] { 99 };
-                main.Show();
-                Assert.True(Until(() => FormPlugin.fLoadingForm == null && Tiles(main).Length > 0, 30000));
+                PMain main = OpenMain(new object[] { 99 });
+                Assert.True(Until(() => Tiles(main).Length > 0));
                 Assert.Equal(1, C<OrionLUE>(main, "luePartner").ChosenValue);
                 Assert.Empty(Messages);
                 main.Close();

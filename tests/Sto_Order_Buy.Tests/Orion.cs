@@ -158,10 +158,11 @@ namespace Sto_Order_Buy.Tests
             boxes.Start();
         }
 
-        public static PMain OpenMain()
+        public static PMain OpenMain(object[] paramList = null)
         {
             WatchMessageBoxes();
             PMain main = OrionHost.Program.Start(port);
+            main.paramList = paramList;
             main.Show();
             Until(() => main.Controls.Find("luePartner", true).Length > 0 && Field<DataSet>(main, "DS").Tables.Contains("dtSupp") && FormPlugin.fLoadingForm == null, 30000);
             Pump(300);

@@ -139,9 +139,9 @@ namespace Sto_Order_Buy
                 cmd.Parameters.Add("@auth_registration_no", SqlDbType.NVarChar, 50).Value = FormPlugin.com_regno;
                 cmd.Parameters.Add("@DBName", SqlDbType.NVarChar, 50).Value = owner.Conn.Database;
                 cmd.Parameters.Add("@partner_id_seller", SqlDbType.Int).Value = partner_id;
-                cmd.Parameters.Add("@net_id", SqlDbType.NVarChar, 50).Value = total_query;
-                cmd.Parameters.Add("@qty", SqlDbType.Decimal).Value = list_price;
-                cmd.Parameters.Add("@price", SqlDbType.Decimal).Value = discount_price;
+                cmd.Parameters.Add("@net_id", SqlDbType.NVarChar, 50).Value = group_num;
+                cmd.Parameters.Add("@qty", SqlDbType.Decimal).Value = zahialah_qty;
+                cmd.Parameters.Add("@price", SqlDbType.Decimal).Value = price_zarsan;
                 cmd.Parameters.Add("@inputby", SqlDbType.NVarChar, 50).Value = string.Empty + FormPlugin.USERNAME;
                 try
                 {

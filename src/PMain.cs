@@ -45,7 +45,7 @@ namespace Sto_Order_Buy
         private Image _background;
         private Image _nextBackground; // loaded by _workerLoadZurag, shown from its RunWorkerCompleted on the UI thread
         #endregion
-        private string reclam_chosen_id = string.Empty;
+        private string reclam_error_msg = string.Empty;
         private int intImageCount = -1;
         private int image_change_interval = 10;
         private int intChosenImageIndex = -1;
@@ -244,11 +244,11 @@ namespace Sto_Order_Buy
             if (lastSuppId != branchId)
             {
                 lastSuppId = branchId;
-                lUE_SuppIdChokenValueChanged();
+                lUE_SuppIdChosenValueChanged();
             }
         }
 
-        private void lUE_SuppIdChokenValueChanged()
+        private void lUE_SuppIdChosenValueChanged()
         {
             SupplierLoadContext supplierContext = new SupplierLoadContext();
             supplierContext.owner = this;
@@ -498,12 +498,12 @@ namespace Sto_Order_Buy
             if (is_SQL)
             {
                 DataSet dsS = new DataSet();
-                string strMyExecute = drSupp[0]["orion_warehouse_state"].ToString();
+                string strWarehouseState = drSupp[0]["orion_warehouse_state"].ToString();
                 SqlDataAdapter aSQL;
-                aSQL = new SqlDataAdapter("dbo.spAMAR_Buy_Products_" + strMyExecute + "", FormPlugin.conn_Orion);
+                aSQL = new SqlDataAdapter("dbo.spAMAR_Buy_Products_" + strWarehouseState + "", FormPlugin.conn_Orion);
                 aSQL.SelectCommand.CommandType = CommandType.StoredProcedure;
                 aSQL.SelectCommand.Parameters.Add("@current_orion_partner_id", SqlDbType.Int).Value = luePartner.ChosenValue;
-                aSQL.SelectCommand.Parameters.Add("@sub_partner_cs", SqlDbType.VarChar, 50).Value = strMyExecute;
+                aSQL.SelectCommand.Parameters.Add("@sub_partner_cs", SqlDbType.VarChar, 50).Value = strWarehouseState;
                 aSQL.SelectCommand.Parameters.Add("@auth_orion_partner_id", SqlDbType.Int).Value = drSupp[0]["orion_lic_card_number"];
                 if (lueProd.DisplayText.Trim().Length > 0)
                 {
@@ -665,8 +665,8 @@ namespace Sto_Order_Buy
                     return true;
                 }
             }
-            string strMyExecute = drSupp[0]["orion_warehouse_state"].ToString();
-            aSQL = new SqlDataAdapter("dbo.spAMAR_Buy_Products_" + strMyExecute + ResourceStrings.co(929537944), FormPlugin.conn_Orion);
+            string strWarehouseState = drSupp[0]["orion_warehouse_state"].ToString();
+            aSQL = new SqlDataAdapter("dbo.spAMAR_Buy_Products_" + strWarehouseState + ResourceStrings.co(929537944), FormPlugin.conn_Orion);
             aSQL.SelectCommand.CommandType = CommandType.StoredProcedure;
             aSQL.SelectCommand.Parameters.Add("@auth_orion_partner_id", SqlDbType.Int).Value = Convert.ToInt32(drSupp[0]["orion_lic_card_number"]);
             aSQL.SelectCommand.Parameters.Add("@now_date", SqlDbType.DateTime).Value = DateTime.Now;
@@ -789,7 +789,7 @@ namespace Sto_Order_Buy
             }
             if (lueProd.DisplayText.Trim().Length == 0)
             {
-                lUE_SuppIdChokenValueChanged();
+                lUE_SuppIdChosenValueChanged();
                 return;
             }
             isLoading = true;
@@ -860,19 +860,19 @@ namespace Sto_Order_Buy
             System.Diagnostics.Process.Start(web_uri.AbsoluteUri);
         }
 
-        private void pGrid__addedToBasket(int partner_id, string partner_name, int category_id, string total_query, string producer, decimal list_price, decimal purchase_price, decimal discount_price, int product_id)
+        private void pGrid__addedToBasket(int partner_id, string db_name_seller, int wh_id_seller, string group_num, string product_name, decimal zahialah_qty, decimal price, decimal price_zarsan, int user_agreement_id)
         {
             #region
             OrderItemContext orderContext = new OrderItemContext();
             orderContext.owner = this;
             orderContext.partner_id = partner_id;
-            orderContext.total_query = total_query;
-            orderContext.producer = producer;
-            orderContext.list_price = list_price;
-            orderContext.purchase_price = purchase_price;
-            orderContext.discount_price = discount_price;
+            orderContext.group_num = group_num;
+            orderContext.product_name = product_name;
+            orderContext.zahialah_qty = zahialah_qty;
+            orderContext.price = price;
+            orderContext.price_zarsan = price_zarsan;
             DataRow[] drSuppInfo = DS.Tables[dtSuppNameInDS].Select("branch_code = " + orderContext.partner_id.ToString());
-            if (drSuppInfo.Length == 0 || (drSuppInfo.Length != 0 && drSuppInfo[0]["registration_no"].ToString() == FormPlugin.com_regno.ToString()))
+            if (drSuppInfo.Length == 0 || (drSuppInfo.Length != 0 && drSuppInfo[0]["registration_no"].ToString() == FormPlugin.com_regno))
             {
                 FormPlugin.SetOrShowErrMsg("The partner is not Orion Partner or you only can share with sub-partner");
                 return;
@@ -1111,13 +1111,13 @@ namespace Sto_Order_Buy
         }
         private void _workerLoadZurag_DoWork(object sender, DoWorkEventArgs e)
         {
-            string strIsOrionInt;
-            string extMeta = string.Empty;
+            string fileName;
+            string extension = string.Empty;
             DataRow _drPromo;
             string[] strSplit;
             WebResponse _myWebResponse;
             Stream file;
-            reclam_chosen_id = string.Empty;
+            reclam_error_msg = string.Empty;
             int index = Convert.ToInt32(e.Argument);
             if (DS.Tables[dtReclamNameInDS].Rows.Count <= index)
             {
@@ -1125,33 +1125,33 @@ namespace Sto_Order_Buy
             }
             _drPromo = DS.Tables[dtReclamNameInDS].Rows[index];
             string photo_name = _drPromo["path"].ToString().Trim();
-            strIsOrionInt = string.Empty;
-            extMeta = string.Empty;
+            fileName = string.Empty;
+            extension = string.Empty;
             strSplit = photo_name.Split('/');
             if (strSplit.Length > 0 && strSplit[strSplit.Length - 1].Trim() != string.Empty)
             {
-                extMeta = Path.GetExtension(strSplit[strSplit.Length - 1].Trim()).ToLower();
+                extension = Path.GetExtension(strSplit[strSplit.Length - 1].Trim()).ToLower();
             }
             else
             {
-                reclam_chosen_id = "Not Registered";
+                reclam_error_msg = "Not Registered";
                 return;
             }
-            strIsOrionInt = "Reclam_" + _drPromo["adis_id"].ToString() + "_" + _drPromo["product_id"].ToString() + "_" + _drPromo["branch_code"].ToString() + "_" + string.Format("{0:yy-MM-dd HH;mm;ss}", _drPromo["now_date"]) + extMeta;
+            fileName = "Reclam_" + _drPromo["adis_id"].ToString() + "_" + _drPromo["product_id"].ToString() + "_" + _drPromo["branch_code"].ToString() + "_" + string.Format("{0:yy-MM-dd HH;mm;ss}", _drPromo["now_date"]) + extension;
             if (_nextBackground != null)
             {
                 _nextBackground.Dispose();
                 _nextBackground = null;
             }
-            if (File.Exists(Application.StartupPath + @"\Image\" + strIsOrionInt))
+            if (File.Exists(Application.StartupPath + @"\Image\" + fileName))
             {
                 try
                 {
-                    _nextBackground = Image.FromFile(Application.StartupPath + @"\Image\" + strIsOrionInt);
+                    _nextBackground = Image.FromFile(Application.StartupPath + @"\Image\" + fileName);
                 }
                 catch (IOException ex)
                 {
-                    reclam_chosen_id = "Read image error / " + ex.Message;
+                    reclam_error_msg = "Read image error / " + ex.Message;
                 }
             }
             else
@@ -1179,27 +1179,27 @@ namespace Sto_Order_Buy
                 }
                 catch (WebException ex)
                 {
-                    reclam_chosen_id = "Load Image Failed / " + ex.Message;
+                    reclam_error_msg = "Load Image Failed / " + ex.Message;
                     return;
                 }
                 try
                 {
-                    if (extMeta == ".jpg" || extMeta == ".jpeg")
+                    if (extension == ".jpg" || extension == ".jpeg")
                     {
-                        _nextBackground.Save(Application.StartupPath + @"\Image\" + strIsOrionInt, ImageFormat.Jpeg);
+                        _nextBackground.Save(Application.StartupPath + @"\Image\" + fileName, ImageFormat.Jpeg);
                     }
-                    if (extMeta == ".png")
+                    if (extension == ".png")
                     {
-                        _nextBackground.Save(Application.StartupPath + @"\Image\" + strIsOrionInt, ImageFormat.Png);
+                        _nextBackground.Save(Application.StartupPath + @"\Image\" + fileName, ImageFormat.Png);
                     }
-                    if (extMeta == ".bmp")
+                    if (extension == ".bmp")
                     {
-                        _nextBackground.Save(Application.StartupPath + @"\Image\" + strIsOrionInt, ImageFormat.Bmp);
+                        _nextBackground.Save(Application.StartupPath + @"\Image\" + fileName, ImageFormat.Bmp);
                     }
                 }
                 catch (IOException ex)
                 {
-                    reclam_chosen_id = "Write image error / " + ex.Message;
+                    reclam_error_msg = "Write image error / " + ex.Message;
                 }
             }
         }
@@ -1215,7 +1215,7 @@ namespace Sto_Order_Buy
                 _nextBackground = null;
             }
 
-            if (reclam_chosen_id != string.Empty)
+            if (reclam_error_msg != string.Empty)
             {
                 return;
             }
@@ -1659,11 +1659,11 @@ namespace Sto_Order_Buy
         {
             public PMain owner;
             public int partner_id;
-            public string total_query;
-            public string producer;
-            public decimal list_price;
-            public decimal purchase_price;
-            public decimal discount_price;
+            public string group_num;
+            public string product_name;
+            public decimal zahialah_qty;
+            public decimal price;
+            public decimal price_zarsan;
             public bool is_money_updated;
             public decimal amt_hurgelt_end_current;
         }

@@ -23,7 +23,7 @@ namespace Sto_Order_Buy
 
         private Panel _panelReclam = null;
         private PictureBox _pictureBoxArrowLeft = null;
-        private PictureBox _pictureBoxtArrowRigth = null;
+        private PictureBox _pictureBoxArrowRight = null;
         public delegate void OnReclamClick(DataRow row_reclam);
         private Image _reclamImg = null;
         private Image _nextReclamImg = null;//loaded by the worker, shown from RunWorkerCompleted on the UI thread
@@ -110,15 +110,15 @@ namespace Sto_Order_Buy
                         _pictureBoxArrowLeft.Cursor = Cursors.Hand;
                         _pictureBoxArrowLeft.Parent = _panelImageContainer;
 
-                        _pictureBoxtArrowRigth = new PictureBox();
-                        _pictureBoxtArrowRigth.Width = 30;
-                        _pictureBoxtArrowRigth.Height = 60;
-                        _pictureBoxtArrowRigth.BackColor = Color.Transparent;
-                        _pictureBoxtArrowRigth.Image = (Image)PluginInterface._static.rm.GetObject("ArrowRight");
-                        _pictureBoxtArrowRigth.SizeMode = PictureBoxSizeMode.Normal;
-                        _pictureBoxtArrowRigth.Click += new EventHandler(_pictureBoxtArrowRigth_Click);
-                        _pictureBoxtArrowRigth.Cursor = Cursors.Hand;
-                        _pictureBoxtArrowRigth.Parent = _panelImageContainer;
+                        _pictureBoxArrowRight = new PictureBox();
+                        _pictureBoxArrowRight.Width = 30;
+                        _pictureBoxArrowRight.Height = 60;
+                        _pictureBoxArrowRight.BackColor = Color.Transparent;
+                        _pictureBoxArrowRight.Image = (Image)PluginInterface._static.rm.GetObject("ArrowRight");
+                        _pictureBoxArrowRight.SizeMode = PictureBoxSizeMode.Normal;
+                        _pictureBoxArrowRight.Click += new EventHandler(_pictureBoxArrowRight_Click);
+                        _pictureBoxArrowRight.Cursor = Cursors.Hand;
+                        _pictureBoxArrowRight.Parent = _panelImageContainer;
                     }
 
                     _createBottomSmallPanels();
@@ -213,7 +213,7 @@ namespace Sto_Order_Buy
                 if ((_nextReclamImg != null) && (_nextReclamImg.Height > _panelImageContainer.Height))
                 {
                     int imgResWidth = Convert.ToInt32((Convert.ToDouble(_nextReclamImg.Width) * (Convert.ToDouble(_panelImageContainer.Height) / Convert.ToDouble(_nextReclamImg.Height))));
-                    _nextReclamImg = Resiz(_nextReclamImg, _panelImageContainer.Height, imgResWidth);
+                    _nextReclamImg = ResizeImg(_nextReclamImg, _panelImageContainer.Height, imgResWidth);
                 }
             }
             else
@@ -232,7 +232,7 @@ namespace Sto_Order_Buy
                             if ((_nextReclamImg != null) && (_nextReclamImg.Height > _panelImageContainer.Height))
                             {
                                 int imgResWidth = Convert.ToInt32((Convert.ToDouble(_nextReclamImg.Width) * (Convert.ToDouble(_panelImageContainer.Height) / Convert.ToDouble(_nextReclamImg.Height))));
-                                _nextReclamImg = Resiz(_nextReclamImg, _panelImageContainer.Height, imgResWidth);
+                                _nextReclamImg = ResizeImg(_nextReclamImg, _panelImageContainer.Height, imgResWidth);
                             }
                         }
                     }
@@ -312,13 +312,13 @@ namespace Sto_Order_Buy
                 }
             }
 
-            if (_pictureBoxtArrowRigth != null)
+            if (_pictureBoxArrowRight != null)
             {
-                _pictureBoxtArrowRigth.Top = (_panelImageContainer.Height - _pictureBoxtArrowRigth.Height) / 2;
-                _pictureBoxtArrowRigth.Left = _panelReclam.Left + _panelReclam.Width + _leftRightSpace;
-                if (_pictureBoxtArrowRigth.Parent == null)
+                _pictureBoxArrowRight.Top = (_panelImageContainer.Height - _pictureBoxArrowRight.Height) / 2;
+                _pictureBoxArrowRight.Left = _panelReclam.Left + _panelReclam.Width + _leftRightSpace;
+                if (_pictureBoxArrowRight.Parent == null)
                 {
-                    _pictureBoxtArrowRigth.Parent = this;
+                    _pictureBoxArrowRight.Parent = this;
                 }
             }
         }
@@ -368,36 +368,36 @@ namespace Sto_Order_Buy
         {
             if (_ds.Tables[_dt_name].Rows.Count > 1)
             {
-                List<DataRow> sa_rekl = new List<DataRow>();
+                List<DataRow> same_pos_reclams = new List<DataRow>();
 
-                sa_rekl.Add(_ds.Tables[_dt_name].Rows[0]);
+                same_pos_reclams.Add(_ds.Tables[_dt_name].Rows[0]);
 
                 for (int i = 1; i < _ds.Tables[_dt_name].Rows.Count; i++)
                 {
-                    DataRow _drq = _ds.Tables[_dt_name].Rows[i];
+                    DataRow dr = _ds.Tables[_dt_name].Rows[i];
 
-                    if (FormPlugin.NULL.Contains(_drq["warehouse_id"]))
+                    if (FormPlugin.NULL.Contains(dr["warehouse_id"]))
                     {
                         //not valid data
                         break;
                     }
 
-                    if (!(Convert.ToDecimal(sa_rekl[0]["warehouse_id"]) == Convert.ToDecimal(_drq["warehouse_id"])))
+                    if (!(Convert.ToDecimal(same_pos_reclams[0]["warehouse_id"]) == Convert.ToDecimal(dr["warehouse_id"])))
                     {
                         break;
                     }
 
-                    sa_rekl.Add(_drq);
+                    same_pos_reclams.Add(dr);
                 }
 
-                int inda = 0;
+                int iRandom = 0;
 
-                if (sa_rekl.Count > 1)
+                if (same_pos_reclams.Count > 1)
                 {
-                    inda = DateTime.Now.Second % sa_rekl.Count;
+                    iRandom = DateTime.Now.Second % same_pos_reclams.Count;
                 }
 
-                _selectedReclam = inda - 1;
+                _selectedReclam = iRandom - 1;
             }
             _timerCounter = -1;
             _timerReclam.Start();
@@ -426,18 +426,18 @@ namespace Sto_Order_Buy
                 {
                     _pictureBoxArrowLeft.Left = _panelReclam.Left - _pictureBoxArrowLeft.Width - _leftRightSpace;
                 }
-                if (_pictureBoxtArrowRigth != null)
+                if (_pictureBoxArrowRight != null)
                 {
-                    _pictureBoxtArrowRigth.Left = _panelReclam.Left + _panelReclam.Width + _leftRightSpace;
+                    _pictureBoxArrowRight.Left = _panelReclam.Left + _panelReclam.Width + _leftRightSpace;
                 }
                 _panelReclam.Top = (_panelImageContainer.Height - _panelReclam.Height) / 2;
                 if (_pictureBoxArrowLeft != null)
                 {
                     _pictureBoxArrowLeft.Top = (_panelImageContainer.Height - _pictureBoxArrowLeft.Height) / 2;
                 }
-                if (_pictureBoxtArrowRigth != null)
+                if (_pictureBoxArrowRight != null)
                 {
-                    _pictureBoxtArrowRigth.Top = (_panelImageContainer.Height - _pictureBoxtArrowRigth.Height) / 2;
+                    _pictureBoxArrowRight.Top = (_panelImageContainer.Height - _pictureBoxArrowRight.Height) / 2;
                 }
             }
         }
@@ -458,7 +458,7 @@ namespace Sto_Order_Buy
             }
         }
 
-        private void _pictureBoxtArrowRigth_Click(object sender, EventArgs e)
+        private void _pictureBoxArrowRight_Click(object sender, EventArgs e)
         {
             if (_reclamWorker.IsBusy == false)
             {
@@ -478,14 +478,14 @@ namespace Sto_Order_Buy
 
         #region functions
 
-        private Image Resiz(Image imgToResize, int heigh, int width)
+        private Image ResizeImg(Image imgToResize, int height, int width)
         {
-            Bitmap destImage = new Bitmap(width, heigh);
+            Bitmap destImage = new Bitmap(width, height);
             try
             {
                 using (Graphics graph = Graphics.FromImage(destImage))
                 {
-                    graph.DrawImage(imgToResize, 0, 0, width, heigh);
+                    graph.DrawImage(imgToResize, 0, 0, width, height);
                 }
                 imgToResize.Dispose();
             }

@@ -93,7 +93,7 @@ namespace Sto_Order_Buy.Tests
             {
                 PMain main = Open(100000);
                 Assert.True(Until(() => Shown(0) && Wide()));
-                Click(F<PictureBox>("_pictureBoxtArrowRigth"));
+                Click(F<PictureBox>("_pictureBoxArrowRight"));
                 Assert.True(Until(() => Shown(1)));
                 Assert.Equal(1, Yellow());
                 Click(F<PictureBox>("_pictureBoxArrowLeft"));

@@ -72,11 +72,11 @@ namespace Sto_Order_Buy
         private List<string> m_match_columns = new List<string>();
         private bool m_b_choose_on_enter = true;   // 當用戶在Text Editor按 Enter 則選擇 t/f
         private bool m_1st_valuechanged = false;
-        private int m_editable_chars = 12;           // 下拉清單預設顯示的列數
+        private int m_dropdown_rows = 12;           // 下拉清單預設顯示的列數
         private string m_grid_columns = string.Empty;   // 下拉清單的欄位定義
 
         private string m_browse_module_name;    // 當用戶按下 Browser 按鈕時，要執行的 Win Form 類別名稱
-        private bool m_show_dropdown_mousehover = false;    // 滑鼠在控制項上點擊時，即自動彈出下拉清單
+        private bool m_show_dropdown_mouseclick = false;    // 滑鼠在控制項上點擊時，即自動彈出下拉清單
         private bool m_show_dropdown_button = true;    // 是否顯示 Drop Down 按鈕
         private bool m_show_browser_button = true;    // 是否顯示 Browser 瀏覽其它選項表格用
         private bool m_show_close_button = true;    // 是否顯示 Close 按鈕
@@ -97,9 +97,9 @@ namespace Sto_Order_Buy
         private bool m_navigated_by_arrow = false;
 
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
-        private static extern bool GetCursorPos(ref Point p0);
+        private static extern bool GetCursorPos(ref Point lpPoint);
         [DllImport("user32.dll", CharSet = CharSet.Auto)]
-        static extern short GetKeyState(ushort p0);
+        static extern short GetKeyState(ushort nVirtKey);
 
         public OrionLUE()
         {
@@ -282,7 +282,7 @@ namespace Sto_Order_Buy
         }
 
         // pre-defined height
-        public int DropDown_Rows { get { return m_editable_chars; } set { m_editable_chars = value; } }
+        public int DropDown_Rows { get { return m_dropdown_rows; } set { m_dropdown_rows = value; } }
 
         // pre-defined columns
         // format: ddd|<width>|header_chinese|format;
@@ -333,7 +333,7 @@ namespace Sto_Order_Buy
         }
 
         // 當滑鼠在控制項上點擊時，即跳出下拉選單
-        public bool IsShowDropDownOnMouseClick { get { return m_show_dropdown_mousehover; } set { m_show_dropdown_mousehover = value; } }
+        public bool IsShowDropDownOnMouseClick { get { return m_show_dropdown_mouseclick; } set { m_show_dropdown_mouseclick = value; } }
 
         public bool IsShowDropDownButton
         {
@@ -826,16 +826,16 @@ namespace Sto_Order_Buy
             else
             {
                 // 未指定外部函數：開啟 BrowseModuleName 所指定的模組
-                Object[] p1 = new Object[] { GetColumnValue("單別"), PluginInterface.FormPlugin.UserID };
+                Object[] module_params = new Object[] { GetColumnValue("單別"), PluginInterface.FormPlugin.UserID };
                 if (this._topmost != null) this._topmost();
-                Object[] p2 = PluginInterface.FormPlugin.ShowModule(this.BrowseModuleName, p1).resultList;
-                if (p2 == null)
+                Object[] module_result = PluginInterface.FormPlugin.ShowModule(this.BrowseModuleName, module_params).resultList;
+                if (module_result == null)
                 {
                     PluginInterface.FormPlugin.SetOrShowErrMsg("模組 " + this.BrowseModuleName + " 未被執行或未傳回任何值");
                 }
                 else
                 {
-                    if (p2.Length > 1 && !PluginInterface.FormPlugin.NULL.Contains(p2[1]) && Convert.ToBoolean(p2[1])) // 若是屬於 master 模組的情況
+                    if (module_result.Length > 1 && !PluginInterface.FormPlugin.NULL.Contains(module_result[1]) && Convert.ToBoolean(module_result[1])) // 若是屬於 master 模組的情況
                     {
                         if (DB_Query.Trim() != string.Empty)
                             LoadDropDownList();                            // 首先，調用另一個副程式來產生下拉選單資料
@@ -843,10 +843,10 @@ namespace Sto_Order_Buy
                             this.onDBChanged();
                     }
                     // now return value for the selected user ..
-                    if (p2.Length > 0 && !PluginInterface.FormPlugin.NULL.Contains(p2[0]))
+                    if (module_result.Length > 0 && !PluginInterface.FormPlugin.NULL.Contains(module_result[0]))
                     {
                         // 更改選定值成指定的值
-                        int id = Convert.ToInt32(p2[0]);    // PDID
+                        int id = Convert.ToInt32(module_result[0]);    // PDID
                         DataRow[] dr = DropDownDataSet.Tables[tTableDropDown].Select("PDID=" + id.ToString());
                         if (dr.Length > 0)
                         {
@@ -942,7 +942,7 @@ namespace Sto_Order_Buy
                     DropDownDataSet.Tables[tTableDropDown].Rows.Count > 0
                     )
                 {
-                    int s = (((DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo)DropDown_view.GetViewInfo()).RowsInfo[0] as DevExpress.XtraGrid.Views.Grid.ViewInfo.GridRowInfo).Bounds.Height;
+                    int s = ((DevExpress.XtraGrid.Views.Grid.ViewInfo.GridViewInfo)DropDown_view.GetViewInfo()).RowsInfo[0].Bounds.Height;
                     m_popup_height = (DropDown_Rows + (PopupShowHeader ? 1 : 0)) * s;
                 }
                 if (m_popup_height < PopupMinSize.Height)

@@ -1,4 +1,4 @@
-// FBasket data: load of the order's lines, photos and state; re-check of stale or disabled lines before payment (p1).
+// FBasket data: load of the order's lines, photos and state; re-check of stale or disabled lines before payment (CheckBasketStock).
 using System;
 using System.Data;
 using System.Data.SqlClient;
@@ -62,7 +62,7 @@ namespace Sto_Order_Buy
             current_state_code = state_code.ToString();
         }
 
-        private void p1()
+        private void CheckBasketStock()
         {
             has_error = true;
             if (!FormPlugin.conn_Orion_2.State.Equals(ConnectionState.Open) && !FormPlugin.OpenConnOrion_2())

@@ -33,9 +33,9 @@ namespace Sto_Order_Buy
             if (paramList != null)
             {
                 resultList = new object[] { string.Empty, false };
-                this.order_id = Convert.ToInt32(((object[])paramList)[0]);
-                this.orion_partner_id_seller = Convert.ToInt32(((object[])paramList)[1]);
-                this.amt_hurgelt_start = Convert.ToDecimal(((object[])paramList)[2]);
+                this.order_id = Convert.ToInt32(paramList[0]);
+                this.orion_partner_id_seller = Convert.ToInt32(paramList[1]);
+                this.amt_hurgelt_start = Convert.ToDecimal(paramList[2]);
             }
         }
 
@@ -47,8 +47,8 @@ namespace Sto_Order_Buy
          }
          if (resultList != null)
          {
-             ((object[])resultList)[0] = current_state_code;
-             ((object[])resultList)[1] = this.IsDBChanged;
+             resultList[0] = current_state_code;
+             resultList[1] = this.IsDBChanged;
          }
      }
 
@@ -64,12 +64,10 @@ namespace Sto_Order_Buy
          {
              timer1.Stop();
 
-             string str_err_mes = string.Empty, str_err_log = string.Empty;
-
-             PluginInterface.FLoadingForm.TheProcess P_ShowSearch = delegate (ref string errMsg, ref string errLog)
+             PluginInterface.FLoadingForm.TheProcess P_LoadBasket = delegate (ref string errMsg, ref string errLog)
              {
-                 errMsg = str_err_mes;
-                 errLog = str_err_log;
+                 errMsg = string.Empty;
+                 errLog = string.Empty;
 
                  if (!FormPlugin.conn_Orion_2.State.Equals(ConnectionState.Open))
                  {
@@ -82,12 +80,12 @@ namespace Sto_Order_Buy
                  LoadBasket(ref errMsg, ref errLog);
              };
 
-             PluginInterface.FLoadingForm.TheActionIfSucceed A_Succcess = delegate ()
+             PluginInterface.FLoadingForm.TheActionIfSucceed A_Success = delegate ()
              {
                  ShowProducts();
              };
 
-             PluginInterface.FormPlugin.ShowLoading(P_ShowSearch, A_Succcess, "Энэ цонх хэсэг ачаалж байна");
+             PluginInterface.FormPlugin.ShowLoading(P_LoadBasket, A_Success, "Энэ цонх хэсэг ачаалж байна");
          }
      }
 
@@ -205,10 +203,8 @@ namespace Sto_Order_Buy
 
             PluginInterface.FLoadingForm.TheProcess P_Delete_Click = delegate (ref string errMsg, ref string errLog)
             {
-                string str_err_mes = string.Empty, str_err_log = string.Empty;
-
-                errMsg = str_err_mes;
-                errLog = str_err_log;
+                errMsg = string.Empty;
+                errLog = string.Empty;
 
                 if (!FormPlugin.conn_Orion_2.State.Equals(ConnectionState.Open))
                 {
@@ -239,7 +235,7 @@ namespace Sto_Order_Buy
                     cmd_Sql.Parameters.Clear();
                     cmd_Sql.Dispose();
 
-                    errMsg = str_err_mes;
+                    errMsg = string.Empty;
                     errLog = ex.Message;
 
                     return;
@@ -267,10 +263,8 @@ namespace Sto_Order_Buy
 
             PluginInterface.FLoadingForm.TheProcess A_Qty_Change = delegate (ref string errMsg, ref string errLog)
             {
-                string str_err_mes = string.Empty, str_err_log = string.Empty;
-
-                errMsg = str_err_mes;
-                errLog = str_err_log;
+                errMsg = string.Empty;
+                errLog = string.Empty;
 
                 if (!FormPlugin.conn_Orion_2.State.Equals(ConnectionState.Open))
                 {
@@ -300,7 +294,7 @@ namespace Sto_Order_Buy
                     cmd_Sql.Dispose();
 
 
-                    errMsg = str_err_mes;
+                    errMsg = string.Empty;
                     errLog = ex.Message;
 
                     return;
@@ -384,33 +378,33 @@ namespace Sto_Order_Buy
             if (drs.Count > 0)
             {
                 has_error = false;
-                PluginInterface.FormPlugin.ShowLoading(p1, "Уучлаарай манай сагсанд үлдэгдэл шалгаж байгаа тул хэсэг хугацаа зарцуулагдлаа.");
+                PluginInterface.FormPlugin.ShowLoading(CheckBasketStock, "Уучлаарай манай сагсанд үлдэгдэл шалгаж байгаа тул хэсэг хугацаа зарцуулагдлаа.");
                 if (has_error) return;
             }
 
-            FConfirmOrder f1 = new FConfirmOrder();
-            f1.Owner = this;
-            f1.Conn = this.Conn;
-            f1.order_id = order_id;
-            f1.orion_partner_id_seller = this.orion_partner_id_seller;
-            f1.current_state_code = this.current_state_code;
-            f1.tbTuluhDun.Value = tbTuluhDun.Value;
-            f1.tbLendAmount.Value = tbTuluhDun.Value;
+            FConfirmOrder fConfirm = new FConfirmOrder();
+            fConfirm.Owner = this;
+            fConfirm.Conn = this.Conn;
+            fConfirm.order_id = order_id;
+            fConfirm.orion_partner_id_seller = this.orion_partner_id_seller;
+            fConfirm.current_state_code = this.current_state_code;
+            fConfirm.tbTuluhDun.Value = tbTuluhDun.Value;
+            fConfirm.tbLendAmount.Value = tbTuluhDun.Value;
 
-            if (f1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+            if (fConfirm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
-                if (f1.current_state_code != "BSK")
+                if (fConfirm.current_state_code != "BSK")
                 {
-                    this.current_state_code = f1.current_state_code;
+                    this.current_state_code = fConfirm.current_state_code;
                     this.IsDBChanged = true;
-                    f1.Dispose();
+                    fConfirm.Dispose();
                     this.DialogResult = System.Windows.Forms.DialogResult.OK;
                 }
                 else
-                    f1.Dispose();
+                    fConfirm.Dispose();
             }
             else
-                f1.Dispose();
+                fConfirm.Dispose();
         }
 
         private void bk_Delete_Click(object sender, EventArgs e)
@@ -418,7 +412,7 @@ namespace Sto_Order_Buy
             if (MessageBox.Show("Захиалгаа цуцлахдаа итгэлтэй байна уу?", "Асуултын цонх", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != System.Windows.Forms.DialogResult.Yes)
                 return;
 
-            FormPlugin.ShowLoading(p4, ok4, "Энэ цонх хэсэг ачаалж байна");
+            FormPlugin.ShowLoading(CancelOrder, CloseCancelled, "Энэ цонх хэсэг ачаалж байна");
         }
 
         private bool IsNullValue(object value)
@@ -428,7 +422,7 @@ namespace Sto_Order_Buy
             return false;
         }
 
-        private void p4()
+        private void CancelOrder()
         {
             if (FormPlugin.conn_Orion == null || FormPlugin.conn_Orion.State != ConnectionState.Open)
             {
@@ -462,7 +456,7 @@ namespace Sto_Order_Buy
             IsDBChanged = true;
         }
 
-        private void ok4()
+        private void CloseCancelled()
         {
             current_state_code = string.Empty;
             this.DialogResult = DialogResult.Cancel;

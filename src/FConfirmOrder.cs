@@ -66,7 +66,7 @@ namespace Sto_Order_Buy
         private System.Windows.Forms.Panel panel1;
         private System.Windows.Forms.Panel panel2;
         private FQPay_staffs.UQPay uQPay1;
-        private DevExpress.XtraEditors.SimpleButton btnShowQPay;
+        private DevExpress.XtraEditors.SimpleButton btnClose;
         private DevExpress.XtraEditors.SimpleButton btnRefreshQR;
         private DevExpress.XtraEditors.MemoEdit tbInputMessage;
         private DevExpress.XtraEditors.LabelControl labelControl39;
@@ -107,18 +107,18 @@ namespace Sto_Order_Buy
         private string qpay_guid = string.Empty;
         DateTime qpay_systemdate = DateTime.Now;
         int offset_p_height = 27;
-        int offset_show_show = 170;
+        int offset_show_height = 170;
         public FConfirmOrder()
         {
             InitializeComponent();
-            btnShowQPay.Image = (System.Drawing.Image)_static.rm.GetObject(ResourceStrings.co(929552685));
+            btnClose.Image = (System.Drawing.Image)_static.rm.GetObject(ResourceStrings.co(929552685));
             
             tShowHideOptions.Interval = 10;
         }
-        private void FConfirmCustomerOrders_Load(object sender, System.EventArgs e)
+        private void FConfirmOrder_Load(object sender, System.EventArgs e)
         {
         }
-        private void FConfirmCustomerOrders_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
+        private void FConfirmOrder_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
         {
             if (conn_online != null)
             {
@@ -137,9 +137,9 @@ namespace Sto_Order_Buy
             {
                 //Cancel QPay payment by users
                 System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(ResourceStrings.co(929552762), base.Conn);
-                cmd.Parameters.Add(ResourceStrings.co(929552612), System.Data.SqlDbType.DateTime).Value = (object)qpay_systemdate;
-                cmd.Parameters.Add(ResourceStrings.co(929552594), System.Data.SqlDbType.Int).Value = (object)PluginInterface.FormPlugin.UserID;
-                cmd.Parameters.Add(ResourceStrings.co(929552579), System.Data.SqlDbType.NVarChar, 50).Value = (object)qpay_guid;
+                cmd.Parameters.Add(ResourceStrings.co(929552612), System.Data.SqlDbType.DateTime).Value = qpay_systemdate;
+                cmd.Parameters.Add(ResourceStrings.co(929552594), System.Data.SqlDbType.Int).Value = PluginInterface.FormPlugin.UserID;
+                cmd.Parameters.Add(ResourceStrings.co(929552579), System.Data.SqlDbType.NVarChar, 50).Value = qpay_guid;
                 try
                 {
                     cmd.ExecuteNonQuery();
@@ -152,7 +152,7 @@ namespace Sto_Order_Buy
         }
 
 		
-		private void FReportSaleByCustomer_Shown(object sender, System.EventArgs e)
+		private void FConfirmOrder_Shown(object sender, System.EventArgs e)
 		{
 			this.timer1.Start();
         }
@@ -291,7 +291,7 @@ namespace Sto_Order_Buy
                 this.tbUserRegno.Properties.Appearance.BackColor=Color.White;
 			}
 		}
-		private void GridList_TulbuurUldegdegch_EditValueChanged(object sender, System.EventArgs e)
+		private void GridList_DefaultSuulgals_EditValueChanged(object sender, System.EventArgs e)
 		{
 			if(!PluginInterface.FormPlugin.NULL.Contains(this.GridList_DefaultSuulgals.EditValue))
             {
@@ -319,7 +319,7 @@ namespace Sto_Order_Buy
 			}
 			
 		}
-		private void GridList_Kontragent_EditValueChanged(object sender, System.EventArgs e)
+		private void GridList_Warehouse_EditValueChanged(object sender, System.EventArgs e)
 		{
 			if(PluginInterface.FormPlugin.NULL.Contains(this.GridList_Warehouse.EditValue))
 			{
@@ -472,16 +472,16 @@ namespace Sto_Order_Buy
                 System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(ResourceStrings.co(929552278),
                     base.Conn);
                 cmd.Parameters.Add(ResourceStrings.co(929552080), System.Data.SqlDbType.Int).Value = this.lueBuyerWarehouse.EditValue;
-                cmd.Parameters.Add(ResourceStrings.co(929552076), System.Data.SqlDbType.NVarChar, 50).Value = (object)base.ConvertAsciiToUnicode((this.tbUserFirstname.EditValue).ToString().Trim());
-                cmd.Parameters.Add(ResourceStrings.co(929551920), System.Data.SqlDbType.NVarChar, 50).Value = (object)base.ConvertAsciiToUnicode((this.tbUserRegno.EditValue).ToString().Trim());
+                cmd.Parameters.Add(ResourceStrings.co(929552076), System.Data.SqlDbType.NVarChar, 50).Value = base.ConvertAsciiToUnicode((this.tbUserFirstname.EditValue).ToString().Trim());
+                cmd.Parameters.Add(ResourceStrings.co(929551920), System.Data.SqlDbType.NVarChar, 50).Value = base.ConvertAsciiToUnicode((this.tbUserRegno.EditValue).ToString().Trim());
                 cmd.Parameters.Add(ResourceStrings.co(929553540), System.Data.SqlDbType.NVarChar, 50).Value = this.GridList_DefaultSuulgals.EditValue;
                 cmd.Parameters.Add(ResourceStrings.co(929551907), System.Data.SqlDbType.NVarChar, 50).Value = this.GridList_Warehouse.EditValue;
-                cmd.Parameters.Add(ResourceStrings.co(929551897), System.Data.SqlDbType.NVarChar, 50).Value = (object)base.ConvertAsciiToUnicode((this.tbSuulgaPhone.EditValue).ToString().Trim());
-                cmd.Parameters.Add(ResourceStrings.co(929551987), System.Data.SqlDbType.NVarChar, 500).Value = (object)base.ConvertAsciiToUnicode((this.tbSuulgaAddress.EditValue).ToString().Trim());
-                cmd.Parameters.Add(ResourceStrings.co(929551982), System.Data.SqlDbType.NVarChar, 50).Value = (object)base.ConvertAsciiToUnicode((this.tbOptionBankAccountInput.Text.Trim()));                
-                cmd.Parameters.Add(ResourceStrings.co(929551963), System.Data.SqlDbType.NVarChar, 200).Value = (object)base.ConvertAsciiToUnicode((this.tbOptionBankNameInput.Text.Trim()));
-                cmd.Parameters.Add(ResourceStrings.co(929551944), System.Data.SqlDbType.NVarChar, 50).Value = (object)base.ConvertAsciiToUnicode((this.tbOptionMessageInput.Text.Trim()));                
-                cmd.Parameters.Add(ResourceStrings.co(929551778), System.Data.SqlDbType.NVarChar, 50).Value = (object)base.ConvertAsciiToUnicode((this.tbOptionBankAccountHolderInput.Text.Trim()));
+                cmd.Parameters.Add(ResourceStrings.co(929551897), System.Data.SqlDbType.NVarChar, 50).Value = base.ConvertAsciiToUnicode((this.tbSuulgaPhone.EditValue).ToString().Trim());
+                cmd.Parameters.Add(ResourceStrings.co(929551987), System.Data.SqlDbType.NVarChar, 500).Value = base.ConvertAsciiToUnicode((this.tbSuulgaAddress.EditValue).ToString().Trim());
+                cmd.Parameters.Add(ResourceStrings.co(929551982), System.Data.SqlDbType.NVarChar, 50).Value = base.ConvertAsciiToUnicode((this.tbOptionBankAccountInput.Text.Trim()));                
+                cmd.Parameters.Add(ResourceStrings.co(929551963), System.Data.SqlDbType.NVarChar, 200).Value = base.ConvertAsciiToUnicode((this.tbOptionBankNameInput.Text.Trim()));
+                cmd.Parameters.Add(ResourceStrings.co(929551944), System.Data.SqlDbType.NVarChar, 50).Value = base.ConvertAsciiToUnicode((this.tbOptionMessageInput.Text.Trim()));                
+                cmd.Parameters.Add(ResourceStrings.co(929551778), System.Data.SqlDbType.NVarChar, 50).Value = base.ConvertAsciiToUnicode((this.tbOptionBankAccountHolderInput.Text.Trim()));
                 try
                 {
                     cmd.ExecuteNonQuery();
@@ -498,7 +498,7 @@ namespace Sto_Order_Buy
 
             }
 			PluginInterface.FormPlugin.ShowLoading(
-				FConfirmCustomerOrders_btnOrderConfirm, ResourceStrings.co(929551616));
+				SendOrderConfirmation, ResourceStrings.co(929551616));
 
             if(this.current_state_code!=ResourceStrings.co(929546738))
             {
@@ -546,7 +546,7 @@ namespace Sto_Order_Buy
 			}
             System.Diagnostics.Process.Start(this.merchant_urls_orion);
 		}
-		private void labelControl29_Click(object sender, System.EventArgs e)
+		private void btnClose_Click(object sender, System.EventArgs e)
 		{
             this.DialogResult=DialogResult.Cancel;
 		}
@@ -567,7 +567,6 @@ namespace Sto_Order_Buy
             {
                 return;
             }
-            output = null;
             output = base.webapi_dbres_fill(ds, ResourceStrings.co(929557456) 
                 +ds.Tables[tQPayBranch].Rows[0][ResourceStrings.co(929557222)].ToString()+ResourceStrings.co(929557204),
                 this.online_web_url,tQPayBranch_Merchants,ResourceStrings.co(929557212));
@@ -608,9 +607,9 @@ namespace Sto_Order_Buy
             QPayStaffs.mcc_code = ds.Tables[tQPayBranch].Rows[0][ResourceStrings.co(929556852)].ToString();
             QPayStaffs.is_for_online_zahialga = true;
             QPayStaffs.connInner = conn_online;
-            uQPay1.onFinished += new UQPay.OnFinished(ADF_QPay_Finished);
+            uQPay1.onFinished += new UQPay.OnFinished(uQPay1_Finished);
 		}
-		private void ADF_QPay_Finished(bool is_paid_or_confirmed, string msg, DialogResult returned)
+		private void uQPay1_Finished(bool is_paid_or_confirmed, string msg, DialogResult returned)
 		{
 			if(is_paid_or_confirmed)
 			{
@@ -633,7 +632,7 @@ namespace Sto_Order_Buy
                 MessageBox.Show(this, msg);
 			}
 		}
-		private void btnShowQPay_Click(object sender, System.EventArgs e)
+		private void btnRefreshQR_Click(object sender, System.EventArgs e)
 		{
             if (is_qpay_ready)
             {
@@ -690,12 +689,12 @@ namespace Sto_Order_Buy
 		{
             MessageBox.Show(this, ResourceStrings.co(929558246));
         }
-		private void ckbOrionSend_CheckedChanged(object sender, EventArgs e)
+		private void ckbUseCustomConfirmOption_CheckedChanged(object sender, EventArgs e)
         {
             this.ckbOptionForCustomer.Checked = !this.ckbUseCustomConfirmOption.Checked;
             this.tShowHideOptions.Start();
         }
-        private void ckbOptionFor_CheckedChanged(object sender, EventArgs e)
+        private void ckbOptionForCustomer_CheckedChanged(object sender, EventArgs e)
         {
             this.ckbUseCustomConfirmOption.Checked = !this.ckbOptionForCustomer.Checked;
         }
@@ -706,7 +705,7 @@ namespace Sto_Order_Buy
             int numberOfAddition = 30;
             if (this.ckbUseCustomConfirmOption.Checked)
             {
-                int new_y = this.panelCustomOption_Frame.Top + offset_show_show + 3;
+                int new_y = this.panelCustomOption_Frame.Top + offset_show_height + 3;
                 if (this.panelCustomOption_HideFrame.Visible)//on start only
                 {
                     this.panelCustomOption_HideFrame.Visible = false;
@@ -721,7 +720,7 @@ namespace Sto_Order_Buy
                     this.tShowHideOptions.Stop();
                     animation_tick = 0;
                     this.panelCustomOption_Frame.Visible = true;
-                    this.panelCustomOption_Frame.Height = offset_show_show;
+                    this.panelCustomOption_Frame.Height = offset_show_height;
                 }
             }
             //Hiding
@@ -745,7 +744,7 @@ namespace Sto_Order_Buy
             }
         }
         #region changing color of textedits
-        private void tbUserName_EditValueChanged(object sender, EventArgs e)
+        private void tbOptionBankAccountInput_EditValueChanged(object sender, EventArgs e)
         {
             TextEdit tb = (TextEdit)sender;
             if (tb.Text.Trim() != string.Empty)
@@ -757,7 +756,7 @@ namespace Sto_Order_Buy
                 tb.BackColor = Color.FromArgb(255, 255, 192);
             }
         }
-        private void tbSuulgaPhone_EditValueChanged(object sender, EventArgs e)
+        private void tbOptionBankNameInput_EditValueChanged(object sender, EventArgs e)
         {
             TextEdit tb = (TextEdit)sender;
             if (tb.Text.Trim() != string.Empty)
@@ -769,7 +768,7 @@ namespace Sto_Order_Buy
                 tb.BackColor = Color.FromArgb(255, 255, 192);
             }
         }
-        private void OptionBankAccount_EditValueChanged(object sender, EventArgs e)
+        private void tbOptionMessageInput_EditValueChanged(object sender, EventArgs e)
         {
             TextEdit tb = (TextEdit)sender;
             if (tb.Text.Trim() != string.Empty)
@@ -781,7 +780,7 @@ namespace Sto_Order_Buy
                 tb.BackColor = Color.FromArgb(255, 255, 192);
             }
         }
-        private void tbOptionBankAccountHolder_EditValueChanged(object sender, EventArgs e)
+        private void tbOptionBankAccountHolderInput_EditValueChanged(object sender, EventArgs e)
         {
             TextEdit tb = (TextEdit)sender;
             if (tb.Text.Trim() != string.Empty)
@@ -793,7 +792,7 @@ namespace Sto_Order_Buy
                 tb.BackColor = Color.FromArgb(255, 255, 192);
             }
         }
-        private void tbTuluhDun_EditValueChanged(object sender, EventArgs e)
+        private void tbLendAmount_EditValueChanged(object sender, EventArgs e)
         {
             CalcEdit tb = (CalcEdit)sender;
             if (tb.Value == tbTuluhDun.Value)
@@ -880,7 +879,7 @@ namespace Sto_Order_Buy
             this.labelControl40 = new DevExpress.XtraEditors.LabelControl();
             this.tbOptionBankAccountInput = new DevExpress.XtraEditors.TextEdit();
             this.ckbUseCustomConfirmOption = new DevExpress.XtraEditors.CheckEdit();
-            this.btnShowQPay = new DevExpress.XtraEditors.SimpleButton();
+            this.btnClose = new DevExpress.XtraEditors.SimpleButton();
             this.labelControl25 = new DevExpress.XtraEditors.LabelControl();
             this.cbPayWithQPay = new DevExpress.XtraEditors.CheckEdit();
             this.tbCode = new DevExpress.XtraEditors.TextEdit();
@@ -1084,7 +1083,7 @@ namespace Sto_Order_Buy
             this.GridList_DefaultSuulgals.Properties.ValueMember = ResourceStrings.co(929548816);
             this.GridList_DefaultSuulgals.Size = new System.Drawing.Size(135, 22);
             this.GridList_DefaultSuulgals.TabIndex = 14;
-            this.GridList_DefaultSuulgals.EditValueChanged += new System.EventHandler(this.GridList_TulbuurUldegdegch_EditValueChanged);
+            this.GridList_DefaultSuulgals.EditValueChanged += new System.EventHandler(this.GridList_DefaultSuulgals_EditValueChanged);
             // 
             // GridList_Warehouse
             // 
@@ -1113,7 +1112,7 @@ namespace Sto_Order_Buy
             this.GridList_Warehouse.Properties.ValueMember = ResourceStrings.co(929548816);
             this.GridList_Warehouse.Size = new System.Drawing.Size(132, 22);
             this.GridList_Warehouse.TabIndex = 16;
-            this.GridList_Warehouse.EditValueChanged += new System.EventHandler(this.GridList_Kontragent_EditValueChanged);
+            this.GridList_Warehouse.EditValueChanged += new System.EventHandler(this.GridList_Warehouse_EditValueChanged);
             // 
             // labelControl13
             // 
@@ -1393,7 +1392,7 @@ namespace Sto_Order_Buy
             // 
             this.panel3.BackColor = System.Drawing.Color.Aquamarine;
             this.panel3.Controls.Add(this.panelOptionsFrame);
-            this.panel3.Controls.Add(this.btnShowQPay);
+            this.panel3.Controls.Add(this.btnClose);
             this.panel3.Controls.Add(this.labelControl25);
             this.panel3.Controls.Add(this.cbPayWithQPay);
             this.panel3.Controls.Add(this.tbCode);
@@ -1513,7 +1512,7 @@ namespace Sto_Order_Buy
             this.btnRefreshQR.Size = new System.Drawing.Size(100, 100);
             this.btnRefreshQR.TabIndex = 203;
             this.btnRefreshQR.Visible = false;
-            this.btnRefreshQR.Click += new System.EventHandler(this.btnShowQPay_Click);
+            this.btnRefreshQR.Click += new System.EventHandler(this.btnRefreshQR_Click);
             // 
             // uQPay1
             // 
@@ -1537,7 +1536,7 @@ namespace Sto_Order_Buy
             this.ckbOptionForCustomer.Size = new System.Drawing.Size(326, 20);
             this.ckbOptionForCustomer.TabIndex = 209;
             this.ckbOptionForCustomer.Visible = false;
-            this.ckbOptionForCustomer.CheckedChanged += new System.EventHandler(this.ckbOptionFor_CheckedChanged);
+            this.ckbOptionForCustomer.CheckedChanged += new System.EventHandler(this.ckbOptionForCustomer_CheckedChanged);
             // 
             // panelFrameHeight_HideFrame
             // 
@@ -1596,7 +1595,7 @@ namespace Sto_Order_Buy
             this.tbLendAmount.Properties.ShowDropDown = DevExpress.XtraEditors.Controls.ShowDropDown.Never;
             this.tbLendAmount.Size = new System.Drawing.Size(88, 22);
             this.tbLendAmount.TabIndex = 1;
-            this.tbLendAmount.EditValueChanged += new System.EventHandler(this.tbTuluhDun_EditValueChanged);
+            this.tbLendAmount.EditValueChanged += new System.EventHandler(this.tbLendAmount_EditValueChanged);
             // 
             // labelControl2
             // 
@@ -1631,7 +1630,7 @@ namespace Sto_Order_Buy
             this.tbOptionBankAccountHolderInput.Size = new System.Drawing.Size(138, 22);
             this.tbOptionBankAccountHolderInput.TabIndex = 5;
             this.tbOptionBankAccountHolderInput.ToolTip = ResourceStrings.co(929561500);
-            this.tbOptionBankAccountHolderInput.EditValueChanged += new System.EventHandler(this.tbOptionBankAccountHolder_EditValueChanged);
+            this.tbOptionBankAccountHolderInput.EditValueChanged += new System.EventHandler(this.tbOptionBankAccountHolderInput_EditValueChanged);
             // 
             // lblCoupTagName
             // 
@@ -1668,7 +1667,7 @@ namespace Sto_Order_Buy
             this.tbOptionMessageInput.Size = new System.Drawing.Size(125, 22);
             this.tbOptionMessageInput.TabIndex = 4;
             this.tbOptionMessageInput.ToolTip = ResourceStrings.co(929561356);
-            this.tbOptionMessageInput.EditValueChanged += new System.EventHandler(this.OptionBankAccount_EditValueChanged);
+            this.tbOptionMessageInput.EditValueChanged += new System.EventHandler(this.tbOptionMessageInput_EditValueChanged);
             // 
             // tbOptionMessageHolderTagInput
             // 
@@ -1722,7 +1721,7 @@ namespace Sto_Order_Buy
             this.tbOptionBankNameInput.Size = new System.Drawing.Size(138, 22);
             this.tbOptionBankNameInput.TabIndex = 3;
             this.tbOptionBankNameInput.ToolTip = ResourceStrings.co(929561182);
-            this.tbOptionBankNameInput.EditValueChanged += new System.EventHandler(this.tbSuulgaPhone_EditValueChanged);
+            this.tbOptionBankNameInput.EditValueChanged += new System.EventHandler(this.tbOptionBankNameInput_EditValueChanged);
             // 
             // labelControl40
             // 
@@ -1759,7 +1758,7 @@ namespace Sto_Order_Buy
             this.tbOptionBankAccountInput.Size = new System.Drawing.Size(125, 22);
             this.tbOptionBankAccountInput.TabIndex = 2;
             this.tbOptionBankAccountInput.ToolTip = ResourceStrings.co(929560894);
-            this.tbOptionBankAccountInput.EditValueChanged += new System.EventHandler(this.tbUserName_EditValueChanged);
+            this.tbOptionBankAccountInput.EditValueChanged += new System.EventHandler(this.tbOptionBankAccountInput_EditValueChanged);
             // 
             // ckbUseCustomConfirmOption
             // 
@@ -1775,20 +1774,20 @@ namespace Sto_Order_Buy
             this.ckbUseCustomConfirmOption.Size = new System.Drawing.Size(264, 20);
             this.ckbUseCustomConfirmOption.TabIndex = 206;
             this.ckbUseCustomConfirmOption.Visible = false;
-            this.ckbUseCustomConfirmOption.CheckedChanged += new System.EventHandler(this.ckbOrionSend_CheckedChanged);
+            this.ckbUseCustomConfirmOption.CheckedChanged += new System.EventHandler(this.ckbUseCustomConfirmOption_CheckedChanged);
             // 
-            // btnShowQPay
+            // btnClose
             // 
-            this.btnShowQPay.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnShowQPay.Appearance.BackColor = System.Drawing.Color.Aquamarine;
-            this.btnShowQPay.Appearance.Options.UseBackColor = true;
-            this.btnShowQPay.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.Simple;
-            this.btnShowQPay.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btnShowQPay.Location = new System.Drawing.Point(353, 1);
-            this.btnShowQPay.Name = ResourceStrings.co(929560743);
-            this.btnShowQPay.Size = new System.Drawing.Size(23, 23);
-            this.btnShowQPay.TabIndex = 169;
-            this.btnShowQPay.Click += new System.EventHandler(this.labelControl29_Click);
+            this.btnClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnClose.Appearance.BackColor = System.Drawing.Color.Aquamarine;
+            this.btnClose.Appearance.Options.UseBackColor = true;
+            this.btnClose.ButtonStyle = DevExpress.XtraEditors.Controls.BorderStyles.Simple;
+            this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
+            this.btnClose.Location = new System.Drawing.Point(353, 1);
+            this.btnClose.Name = ResourceStrings.co(929560743);
+            this.btnClose.Size = new System.Drawing.Size(23, 23);
+            this.btnClose.TabIndex = 169;
+            this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
             // 
             // labelControl25
             // 
@@ -1954,7 +1953,7 @@ namespace Sto_Order_Buy
             this.Appearance.Options.UseBackColor = true;
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.CancelButton = this.btnShowQPay;
+            this.CancelButton = this.btnClose;
             this.ClientSize = new System.Drawing.Size(800, 600);
             this.Controls.Add(this.panel2);
             this.Controls.Add(this.panel1);
@@ -1965,9 +1964,9 @@ namespace Sto_Order_Buy
             this.Name = ResourceStrings.co(929562399);
             this.ShowIcon = false;
             this.Text = ResourceStrings.co(929562379);
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FConfirmCustomerOrders_FormClosed);
-            this.Load += new System.EventHandler(this.FConfirmCustomerOrders_Load);
-            this.Shown += new System.EventHandler(this.FReportSaleByCustomer_Shown);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.FConfirmOrder_FormClosed);
+            this.Load += new System.EventHandler(this.FConfirmOrder_Load);
+            this.Shown += new System.EventHandler(this.FConfirmOrder_Shown);
             ((System.ComponentModel.ISupportInitialize)(this.tbTuluhDun.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.tbUserFirstname.Properties)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.tbUserLastname.Properties)).EndInit();
@@ -2007,7 +2006,7 @@ namespace Sto_Order_Buy
 
 		}
 		#endregion
-		private void FConfirmCustomerOrders_btnOrderConfirm()
+		private void SendOrderConfirmation()
 		{
             webapi_add_sql_param(ResourceStrings.co(929549292), ResourceStrings.co(929548096), 0).value = this.order_id;
             webapi_add_sql_param(ResourceStrings.co(929562452), ResourceStrings.co(929553407), 50).value = ConvertAsciiToUnicode(this.tbUserRegno.Text.Trim());
@@ -2065,7 +2064,6 @@ namespace Sto_Order_Buy
                 }
                 return ;
             }
-            output02 = null;
             
 			this.IsDBChanged=true;
 			PluginInterface.FormPlugin.SetProcessMsg(ResourceStrings.co(929559527));

@@ -265,7 +265,7 @@ namespace Sto_Order_Buy
             this.luePartner.TabIndex = 1;
             this.luePartner.ValueColumn = "branch_code";
             this.luePartner.ValueColumnType = typeof(string);
-            this.luePartner.onValueChanged += new OrionLUE.OnValueChanged(this.lueBranch_ValueChanged);
+            this.luePartner.onValueChanged += new OrionLUE.OnValueChanged(this.luePartner_ValueChanged);
             // 
             // pictureLogo
             // 
@@ -303,7 +303,7 @@ namespace Sto_Order_Buy
             this.txtPartnerInfo.Size = new System.Drawing.Size(285, 20);
             this.txtPartnerInfo.TabIndex = 9;
             this.txtPartnerInfo.Visible = false;
-            this.txtPartnerInfo.Click += new System.EventHandler(this.linkLabel1_Click);
+            this.txtPartnerInfo.Click += new System.EventHandler(this.txtPartnerInfo_Click);
             // 
             // pnlCateg
             // 

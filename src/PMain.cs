@@ -218,7 +218,7 @@ namespace Sto_Order_Buy
             }
         }
 
-        private void lueBranch_ValueChanged(object sender)
+        private void luePartner_ValueChanged(object new_value)
         {
             if (isLoading)
             {
@@ -845,7 +845,7 @@ namespace Sto_Order_Buy
                 dataGridView1_FocusedRowChanged(null, null);
             }
         }
-        private void linkLabel1_Click(object sender, EventArgs e)
+        private void txtPartnerInfo_Click(object sender, EventArgs e)
         {
             if (FormPlugin.NULL.Contains(luePartner.ChosenValue))
             {

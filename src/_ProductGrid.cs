@@ -246,7 +246,7 @@ namespace Sto_Order_Buy
                 countRow = 1;
 
             _ProductCell cell;
-            Int32 len, rowData;
+            Int32 len;
             DataRow drow;
             Int32 x = 0, cellLeft;
             Int32 cellTop;
